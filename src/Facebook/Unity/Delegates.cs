@@ -1,0 +1,10 @@
+namespace Facebook.Unity {
+    /// <summary>
+    /// T is constrained to IResult, so every callback can read Error and Cancelled.
+    /// </summary>
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
+    public delegate void HideUnityDelegate(bool isUnityShown);
+
+    public delegate void InitDelegate();
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless predicate.
+/// </summary>
+public delegate bool MsBoolFunc();

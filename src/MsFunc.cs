@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless callback with no result.
+/// </summary>
+public delegate void MsFunc();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Callback handed a single GameObject.
+/// </summary>
+public delegate void MsFuncGo(GameObject go);

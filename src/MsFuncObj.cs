@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback taking one untyped object.
+/// </summary>
+public delegate void MsFuncObj(object obj);

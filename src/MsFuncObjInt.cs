@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback taking an object and an int value.
+/// </summary>
+public delegate void MsFuncObjInt(object obj, int val);

@@ -1,0 +1,104 @@
+using UnityEngine;
+using gateproto;
+using opcodes;
+
+/// <summary>
+/// Room picker. It stores the chosen room type in TigerGameLogic.enterRoomType, which later panels
+/// read to choose requests and payout tables.
+/// </summary>
+public class TigerLobbySelectRoomPanel: UIBase {
+	
+	public GameObject btnReturn;
+
+	public GameObject btnNormalRoom;
+	public GameObject btnHighRoom;
+	
+	void Start()
+	{
+		UIEventListener.Get(btnReturn).onClick = OnClickReturn ;
+		UIEventListener.Get(btnNormalRoom).onClick = OnNormalRoom ;
+		UIEventListener.Get(btnHighRoom).onClick = OnHighRoom ;
+
+
+	}
+	
+	public override void AddEventLisenter()
+	{
+		base.AddEventLisenter();
+		common_package_handle.getInstance().addPacketHandle(handlerPacket);
+	}
+	public override void RemoveEventLisenter()
+	{
+		base.RemoveEventLisenter();
+		common_package_handle.getInstance().removePacketHandle(handlerPacket);
+	}
+	
+	void OnClickReturn(GameObject go)
+	{
+		UIManager.instance.PopToPane(typeof(MainUIPanel), true);
+	}
+
+	void OnNormalRoom(GameObject go)
+	{
+		// Type 1 is the normal room and type 2 the high room.
+		TigerGameLogic.enterRoomType =1;
+		EnterRoom();
+
+	}
+	void OnHighRoom(GameObject go)
+	{
+		TigerGameLogic.enterRoomType =2;
+		EnterRoom();
+	}
+	void EnterRoom()
+	{
+		
+		// This sends the same machine request the machine lobby sends.
+		gateproto.CG_TigerMachine cmd = new gateproto.CG_TigerMachine();
+		cmd.mtype = TigerGameLogic.enterRoomType;
+		Packet pkt = new Packet();
+		pkt.packageID = Opcodes.CG_TigerMachine_CSQ;
+		pkt.content = cmd;
+		net_manager.getInstance().SendPacket(pkt);
+
+	}
+	private PACKET_HANDLE_STAT handlerPacket(Packet p_pkt){
+		if (p_pkt.packageID == Opcodes.CG_CommonResponse_CSRT) {
+			gateproto.CG_CommonResponse sp1 = new gateproto.CG_CommonResponse();		
+			sp1 = (p_pkt.content as gateproto.CG_CommonResponse);
+
+			if (sp1 != null) {
+				// Success for 60016 stores param1 as the remaining free spins before the game
+				// panel opens, so the panel can read it.
+				if(sp1.packetType == 60016)
+				{
+					TigerGameLogic.LeftFreeSpinCount = sp1.param1;
+					UIManager.instance.PushPane(typeof(TigerGamePanel), false);
+				}
+			}
+			return PACKET_HANDLE_STAT.PACKET_HANDLED;  
+		} 
+		else if (p_pkt.packageID == Opcodes.CG_CommonErrorResponse_CSRT) {
+			gateproto.CG_CommonErrorResponse sp1 = new gateproto.CG_CommonErrorResponse();		
+			sp1 = (p_pkt.content as gateproto.CG_CommonErrorResponse);
+		
+			if (sp1 != null) {
+				// A 60016 failure is queued on the scrolling tip bar with its error code and
+				// param1.
+				if(sp1.packetType == 60016)
+				{
+					TipInfo eTipInfo = new TipInfo();
+					eTipInfo.packType = sp1.packetType;
+					eTipInfo.errorCode = sp1.errorCode;
+					eTipInfo.param1 = sp1.param1;
+					ScrollTipBarMananger.instance.Enqueue(eTipInfo);
+				}
+			}			
+			return PACKET_HANDLE_STAT.PACKET_HANDLED;  
+
+		}
+		return PACKET_HANDLE_STAT.ZM_PACKET_UNHANDLED;	
+	}
+	
+
+}
