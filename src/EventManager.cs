@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MsEventHandle = System.Action<System.Object>;
 /// <summary>
 /// Process-wide message bus keyed by MsEventCodes. Each code holds its own handler list, and a
 /// handler is added to a list at most once.
@@ -42,7 +41,7 @@ public class EventManager{
 		}
 	}
 
-	public void DispatchEvent(MsEventCodes eventCode, System.Object param){
+	public void DispatchEvent(MsEventCodes eventCode, System.Object param = null){
 		if (this.msgDic.ContainsKey(eventCode)) {
 			List<MsEventHandle> eventHandleList = this.msgDic[eventCode];
 			// Walks from last to first, so a handler that removes itself during dispatch does not

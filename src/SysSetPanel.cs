@@ -1,4 +1,3 @@
-using system_config;
 using UnityEngine;
 
 public class SysSetPanel : UIDialog {

@@ -204,7 +204,7 @@ public class TigerGamePanel : UIBase {
     public override void AddEventLisenter()
     {
         base.AddEventLisenter();
-        ns_packet.common_package_handle.getInstance().addPacketHandle(handlerPacket);
+        common_package_handle.getInstance().addPacketHandle(handlerPacket);
         EventManager.getInstance().AddEventListener(MsEventCodes.MS_EVENT_SyncTigerSlotTableInfoList,OnSpinResult);
         EventManager.getInstance().AddEventListener(MsEventCodes.MS_EVENT_SyncJackPotGolds, OnJackPotGolds);
         EventManager.getInstance().AddEventListener(MsEventCodes.MS_EVENT_SyncCurDoubleCardRec, OnSyncCurDoubleCardRec);
@@ -214,7 +214,7 @@ public class TigerGamePanel : UIBase {
     public override void RemoveEventLisenter()
     {
         base.RemoveEventLisenter();
-        ns_packet.common_package_handle.getInstance().removePacketHandle(handlerPacket);
+        common_package_handle.getInstance().removePacketHandle(handlerPacket);
         EventManager.getInstance().RemoveEventListener(MsEventCodes.MS_EVENT_SyncTigerSlotTableInfoList,OnSpinResult);
         EventManager.getInstance().RemoveEventListener(MsEventCodes.MS_EVENT_SyncJackPotGolds, OnJackPotGolds);
         EventManager.getInstance().RemoveEventListener(MsEventCodes.MS_EVENT_SyncCurDoubleCardRec, OnSyncCurDoubleCardRec);

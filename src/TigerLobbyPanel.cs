@@ -1,6 +1,5 @@
 using UnityEngine;
 using gateproto;
-using proto;
 using opcodes;
 
 /// <summary>
