@@ -109,7 +109,11 @@ namespace opcodes
 		[global::ProtoBuf.ProtoEnum(Name=@"GC_SyncPaySuc_CSQ", Value=60037)]
 		GC_SyncPaySuc_CSQ = 60037,
 		[global::ProtoBuf.ProtoEnum(Name=@"CG_LeaveRoom_CSQ", Value=60038)]
-		CG_LeaveRoom_CSQ = 60038
+		CG_LeaveRoom_CSQ = 60038,
+		[global::ProtoBuf.ProtoEnum(Name=@"CG_CommonNotify_CSNTF", Value=60039)]
+		CG_CommonNotify_CSNTF = 60039,
+		[global::ProtoBuf.ProtoEnum(Name=@"CG_QueryPlayerData_CSQ", Value=60040)]
+		CG_QueryPlayerData_CSQ = 60040
 	}
 	
 }

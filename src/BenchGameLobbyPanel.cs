@@ -1,0 +1,5 @@
+/// <summary>
+/// Pane of the bench game's lobby; registered in UIGameObjectsBase, nothing opens it.
+/// </summary>
+public class BenchGameLobbyPanel : UIBase {
+}
