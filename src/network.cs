@@ -313,11 +313,11 @@ public class network
     /// </summary>
     public void DecodeData()
     {
-        if (m_blDisConnect)
+        if (m_blDisConnect && m_blThreadEnd)
         {
             return;
         }
-        if (m_Socket.Connected == false)
+        if (m_blDisConnect || m_Socket.Connected == false)
         {
             if (funcDisconnectCallback != null)
             {

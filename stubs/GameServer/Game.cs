@@ -52,7 +52,7 @@ class Game
         new ExchangeItem { Id = 1, Name = "1000 Golds", Price = 10, Golds = 1000, Area = 1 },
         new ExchangeItem { Id = 2, Name = "5500 Golds", Price = 50, Golds = 5500, Area = 1 },
         new ExchangeItem { Id = 3, Name = "12000 Golds", Price = 100, Golds = 12000, Area = 1 },
-        new ExchangeItem { Id = 4, Name = "Gift Card $10", Price = 500, Area = 2 },
+        new ExchangeItem { Id = 4, Name = "Sticker Set", Price = 10, Area = 2 },
         new ExchangeItem { Id = 5, Name = "Phone Case", Price = 300, Area = 2 },
         new ExchangeItem { Id = 6, Name = "Headphones", Price = 1500, Area = 2 },
     };
