@@ -62,25 +62,18 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-        // The copy of a GameObject (or of the object a component is on) lies in the scene and wakes if
-        // active; references that point inside the copied tree are pointed at the copies.
+        // The copy of a GameObject tree lies in the scene and wakes if active; references that point
+        // inside the copied tree are pointed at the copies.
         public static Object Instantiate(Object original)
         {
-            GameObject src = original as GameObject;
-            if (src == null && original is Component) src = ((Component)original).gameObject;
-            if (src == null)
-            {
-                Object clone = (Object)original.MemberwiseClone();
-                clone.name = original.name + "(Clone)";
-                return clone;
-            }
+            var src = (GameObject)original;
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(src, map);
             copy.name = src.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
             PlayerLoop.AddToScene(copy);
-            return original is Component ? map[original] : copy;
+            return copy;
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)

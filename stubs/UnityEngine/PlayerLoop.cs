@@ -1,5 +1,5 @@
 // Stands in for Unity's player loop: the scene's objects, the lifecycle messages (Awake, OnEnable,
-// Start, Update, LateUpdate, OnDisable, OnDestroy, called by reflection on the most derived method),
+// Start, Update, OnDisable, OnDestroy, called by reflection on the most derived method),
 // coroutines, Invoke calls, delayed Destroy, and Time. PlayerLoop.RunFrame/Reset are not Unity API:
 // the host and the tests drive frames with them.
 using System;
@@ -62,8 +62,6 @@ namespace UnityEngine
                 else Step(c);
             }
             coroutines.RemoveAll(c => c.done);
-            foreach (MonoBehaviour b in all)
-                if (b.on && b.started && !b.destroyed) Call(b, "LateUpdate");
 
             foreach (KeyValuePair<Object, float> d in destroys.ToArray())
                 if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
@@ -109,7 +107,7 @@ namespace UnityEngine
         internal static void Call(MonoBehaviour b, string name)
         {
             MethodInfo m = FindMethod(b.GetType(), name);
-            if (m != null && Invoke(b, m, null) is IEnumerator e && b.gameObject.activeInHierarchy) b.StartCoroutine(e);
+            if (m != null) Invoke(b, m, null);
         }
 
         // Unity logs an exception thrown by a script and carries on.

@@ -32,9 +32,7 @@ namespace UnityEngine
             return new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
         }
 
-        public Transform parent { get { return mParent; } set { SetParent(value); } }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
+        public Transform parent { get { return mParent; } set { SetParent(value, true); } }
 
         // Local values stay as they are, whatever worldPositionStays says.
         public void SetParent(Transform p, bool worldPositionStays)
