@@ -27,7 +27,7 @@ class Account
     public List<Mail> Mails = new List<Mail>();
     public int[] FreeSpins = new int[3];                // by room type
     public int Room;                                    // 0 outside, else EnterRoomType
-    public int LastWin;                                 // golds the double plays for
+    public int LastWin;                                 // golds the double plays for; kept across rooms, as the client keeps it
     public int JackCount;                               // lit frames since the last jackpot
     public List<string> Cards = new List<string>();     // drawn cards, newest first
 

@@ -219,7 +219,6 @@ class Session
                 break;
             case Opcodes.CG_LeaveRoom_CSQ:
                 a.Room = 0;
-                a.LastWin = 0;
                 SyncRole();
                 Ok(60038);
                 break;
@@ -274,7 +273,6 @@ class Session
             return;
         }
         a.Room = mtype == 2 ? 2 : 1;
-        a.LastWin = 0;
         a.JackCount++;      // TigerGamePanel's Start adds one to the jackpot bar
         Ok(60016, a.FreeSpins[a.Room]);
         SyncJackPot();
