@@ -24,8 +24,7 @@ public sealed class Game : IDisposable
             string[] words = line.Split(' ');
             TcpPort = int.Parse(words[2]);
             HttpPort = int.Parse(words[4]);
-            server.OutputDataReceived += (_, e) => { };
-            server.BeginOutputReadLine();
+            _ = server.StandardOutput.ReadToEndAsync();
         }
         else
         {

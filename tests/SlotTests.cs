@@ -57,7 +57,8 @@ public class SlotTests : GameTest
     /// <summary>
     /// Spins in the golds room until one pays, checking each against the tables: a line pays when
     /// its cells from the first column hold the same element 2 to 5 times, odds in percent of the
-    /// bet, the diamond table's value in diamonds divided by the diamond ratio (100).
+    /// bet, the diamond table's value in diamonds divided by the diamond ratio; free spins are not
+    /// charged.
     /// </summary>
     [Fact]
     public void ASpinTakesTheBetAndPaysWhatTheTablesSayForTheReelsItStopsOn()
@@ -67,6 +68,7 @@ public class SlotTests : GameTest
         Dictionary<string, int[]> odds = Odds(game, "SlotOdds.xml"), diamondOdds = Odds(game, "SlotDiamondOdds.xml");
         Dictionary<string, JsonElement> byIcon = Table("tigerslotconfig_list").ToDictionary(e => e.GetProperty("icon").GetString());
         string screen = game.Do("click btntigerNormalGameEnter", "wait 1");
+        const int bet = 100, diamondRatio = 100;
         int golds = Number(screen, "TigerGamePanel/txtgolds"), freeSpins = 0, won = 0;
         for (int spin = 0; spin < 10 && won == 0; spin++)
         {
@@ -83,19 +85,19 @@ public class SlotTests : GameTest
                 string Cell(int i) => grid[cells[i][0] - '0', cells[i][2] - '0'];
                 int n = 1;
                 while (n < 5 && Cell(n) == Cell(0)) n++;
-                int g = n < 2 ? 0 : 100 * odds[Cell(0)][n] / 100, d = n < 2 ? 0 : 100 * diamondOdds[Cell(0)][n] / (100 * 100);
+                int g = n < 2 ? 0 : bet * odds[Cell(0)][n] / 100, d = n < 2 ? 0 : bet * diamondOdds[Cell(0)][n] / (100 * diamondRatio);
                 if (g + d == 0) continue;
                 win += g;
                 diamonds += d;
                 frames.UnionWith(cells.Take(n));
             }
-            golds += win - (freeSpins > 0 ? 0 : 100);
+            golds += win - (freeSpins > 0 ? 0 : bet);
             Assert.Equal(win, Number(screen, "TigerGamePanel/txtWinGoldsCount"));
             Assert.Equal(diamonds, Number(screen, "TigerGamePanel/txtWinDiamondCount"));
             Assert.Equal(golds, Number(screen, "TigerGamePanel/txtgolds"));
             Assert.Equal(frames, new SortedSet<string>(Regex.Matches(screen, @"EffFrame-(\d_\d) sprite=frame").Select(m => m.Groups[1].Value)));
             Assert.Equal(frames.Count > 0, screen.Contains("connectLine(Clone) [line]"));
-            Assert.Equal(win >= 500, screen.Contains("BigWinShowPanel/SpriteBigWin"));
+            Assert.Equal(win >= 5 * bet, screen.Contains("BigWinShowPanel/SpriteBigWin"));
             Assert.Equal(diamonds > 0, screen.Contains("GoldsFly/goldsList/diamond sprite=diamond"));
             Assert.Equal(diamonds > 0, screen.Contains("ExchangeShopGuidePanel/btnConfirm"));
             int newFreeSpins = scatters >= 3 ? 5 * (scatters - 2) : 0;
