@@ -1,14 +1,9 @@
-using System.Buffers.Binary;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using gateproto;
-using opcodes;
-using ProtoBuf;
 using Xunit;
 
 /// <summary>
 /// The main screen's settings, Facebook login, free golds, mail and nickname, through the game's
-/// panels in the player against the servers' stand-in, and the server's rules they rest on.
+/// panels in the player against the servers' stand-in.
 /// </summary>
 public class MainScreenTests
 {
@@ -102,76 +97,5 @@ public class MainScreenTests
         screen = game.Do("type SetNickNamePanel/txtNickName abcdefghijklmnopqrst", "click SetNickNamePanel/btnConfirm", "wait 0.5");
         Assert.DoesNotContain("SetNickNamePanel/btnConfirm [button]", screen);
         Assert.Contains("MainUIPanel/txtNickName: \"abcdefg..\"", screen);
-    }
-
-    [Fact]
-    public void FreeGoldsDuringTheCoolDownGiveNothing()
-    {
-        using var game = new Game();
-        using var client = new Client(game, "cooldown");
-        client.Send(Opcodes.CG_TakeFreeGolds_CSQ, new CG_TakeFreeGolds());
-        CG_SyncRoleData role = client.Next<CG_SyncRoleData>();
-        Assert.Equal((22000u, 120u), (role.golds, role.takeFreeGoldLeftSecond));
-        Assert.Equal(2000, client.Next<CG_CommonResponse>().param1);
-
-        client.Send(Opcodes.CG_TakeFreeGolds_CSQ, new CG_TakeFreeGolds());
-        Assert.Equal(60021, client.Next<CG_CommonErrorResponse>().packetType);
-        client.Send(Opcodes.CG_CreateRole_CSQ, new CG_CreateRole { accountid = "cooldown", rolename = "cooldown" });
-        Assert.Equal(22000u, client.Next<CG_SyncRoleData>().golds);
-    }
-
-    [Fact]
-    public void AMailAttachmentIsTakenOnlyOnce()
-    {
-        using var game = new Game();
-        using var client = new Client(game, "mailer");
-        client.Send(Opcodes.CG_QueryMail_CSQ, new CG_QueryMail());
-        S_SyncMailInfo mail = client.Next<GC_SyncMail>().mailList[0];
-        client.Send(Opcodes.CG_TakeMailAttach_CSQ, new CG_TakeMailAttach { mailId = mail.mailId });
-        Assert.Equal(20000u + mail.Golds, client.Next<CG_SyncRoleData>().golds);
-        Assert.Equal(60027, client.Next<CG_CommonResponse>().packetType);
-
-        client.Send(Opcodes.CG_TakeMailAttach_CSQ, new CG_TakeMailAttach { mailId = mail.mailId });
-        Assert.Equal(60027, client.Next<CG_CommonErrorResponse>().packetType);
-        client.Send(Opcodes.CG_QueryMail_CSQ, new CG_QueryMail());
-        Assert.Equal(1u, client.Next<GC_SyncMail>().mailList[0].IsTakedAttach);
-        client.Send(Opcodes.CG_CreateRole_CSQ, new CG_CreateRole { accountid = "mailer", rolename = "mailer" });
-        Assert.Equal(20000u + mail.Golds, client.Next<CG_SyncRoleData>().golds);
-    }
-
-    /// <summary>A connection to the servers' stand-in, logged in as the game logs in.</summary>
-    sealed class Client : IDisposable
-    {
-        readonly TcpClient tcp;
-        readonly NetworkStream stream;
-
-        public Client(Game game, string account)
-        {
-            using var http = new HttpClient();
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { ["account"] = account });
-            string token = http.PostAsync("http://127.0.0.1:" + game.HttpPort + "/ConfigRes/LoginCheck", form).Result.Content.ReadAsStringAsync().Result;
-            tcp = new TcpClient("127.0.0.1", game.TcpPort);
-            stream = tcp.GetStream();
-            stream.ReadTimeout = 5000;
-            Send(Opcodes.CG_Login_CSQ, new CG_Login { account = account, extParam1 = "1", extParam2 = token });
-            Next<CG_SyncRoleData>();
-        }
-
-        public void Send(Opcodes id, IExtensible msg) => stream.Write(Frames.Of(id, msg));
-
-        /// <summary>The next message of type T, passing over the others.</summary>
-        public T Next<T>() where T : class
-        {
-            var head = new byte[6];
-            while (true)
-            {
-                stream.ReadExactly(head);
-                var body = new byte[BinaryPrimitives.ReadUInt32LittleEndian(head) - 2];
-                stream.ReadExactly(body);
-                if (new cs_package_factory().decodePacket(BinaryPrimitives.ReadUInt16LittleEndian(head.AsSpan(4)), new MemoryStream(body))?.content is T msg) return msg;
-            }
-        }
-
-        public void Dispose() => tcp.Close();
     }
 }

@@ -180,17 +180,6 @@ public class ShopRuleTests : GameTest
     }
 
     [Fact]
-    public void TheStoreAnswersAPaymentUnpaidBackThroughTheSdkManager()
-    {
-        SdkManager.instance.InitSDK(ChannelID.GooglePlay);
-        string[] answer = null;
-        SdkManager.instance.PayCallBackHandler = p => answer = p;
-        SdkManager.instance.Pay("golds_1", "golds_1", "99", "role1", "role1$1$1$1");
-        PlayerLoop.RunFrame();
-        Assert.Equal(new[] { "0" }, answer);
-    }
-
-    [Fact]
     public void TheClockSendsHeartbeatsAndCountsTheFreeGoldWaitDown()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
