@@ -23,8 +23,8 @@ public class LoginPanel : UIBase
     bool misConnecting;
     bool Connected;
 
-    string serverSIp;
-    string serverPort;
+    static string serverSIp;
+    static string serverPort;
 
     string deviceUnique;
     string Account;

@@ -8,7 +8,7 @@ using System.Text;
 public sealed class Game : IDisposable
 {
     static readonly string Root = FindRoot();
-    readonly Process server;
+    Process server;
     Process player;
     public readonly string DataPath;
     public int HttpPort, TcpPort;
@@ -18,19 +18,24 @@ public sealed class Game : IDisposable
         DataPath = dataPath ?? Directory.CreateTempSubdirectory("slotgame").FullName;
         if (serverOf == null)
         {
-            server = Start("stubs/GameServer/bin/Debug/net10.0/GameServer.dll", "0 0", null);
-            string line;
-            while ((line = server.StandardOutput.ReadLine()) != null && !line.Contains("listening")) { }
-            string[] words = line.Split(' ');
+            string[] words = StartServer("0 0").Split(' ');
             TcpPort = int.Parse(words[2]);
             HttpPort = int.Parse(words[4]);
-            _ = server.StandardOutput.ReadToEndAsync();
         }
         else
         {
             TcpPort = serverOf.TcpPort;
             HttpPort = serverOf.HttpPort;
         }
+    }
+
+    string StartServer(string ports)
+    {
+        server = Start("stubs/GameServer/bin/Debug/net10.0/GameServer.dll", ports, null);
+        string line;
+        while ((line = server.StandardOutput.ReadLine()) != null && !line.Contains("listening")) { }
+        _ = server.StandardOutput.ReadToEndAsync();
+        return line;
     }
 
     static string FindRoot()
@@ -87,6 +92,8 @@ public sealed class Game : IDisposable
     }
 
     public void StopServer() => server.Kill();
+
+    public void RestartServer() => StartServer(TcpPort + " " + HttpPort);
 
     public void Quit()
     {

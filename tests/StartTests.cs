@@ -25,12 +25,14 @@ public class StartTests
     }
 
     [Fact]
-    public void LosingTheServerOpensTheDialogThatReturnsToLogin()
+    public void LosingTheServerOpensTheDialogThatReturnsToLoginWhereTheServerCanBeJoinedAgain()
     {
         using var game = new Game().Launch();
         game.LoginAsVisitor();
         game.StopServer();
         Assert.Contains("OkCanelPanel/btnConfirm", game.Do("wait 1"));
         Assert.Contains("LoginPanel/btnVistorLogin", game.Do("click btnConfirm"));
+        game.RestartServer();
+        Assert.Contains("MainUIPanel/txtGolds: \"20000\"", game.Do("click btnVistorLogin", "wait 3"));
     }
 }
