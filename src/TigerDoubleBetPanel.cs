@@ -43,10 +43,7 @@ public class TigerDoubleBetPanel : UIDialog {
     /// </summary>
     private void QueryCardRec()
     {
-        Packet pkt = new Packet();
-        pkt.packageID = opcodes.Opcodes.CG_QueryDoubleCardRec_CSQ;
-        pkt.content = new gateproto.CG_QueryDoubleCardRec();
-        net_manager.getInstance().SendPacket(pkt);
+        net_manager.getInstance().SendPacket(opcodes.Opcodes.CG_QueryDoubleCardRec_CSQ, new gateproto.CG_QueryDoubleCardRec());
     }
 
     private void OnClickSmall(GameObject go)
@@ -67,10 +64,7 @@ public class TigerDoubleBetPanel : UIDialog {
         SoundKit.instance.PlayButtonClick();
         gateproto.CG_DoubleBet content = new gateproto.CG_DoubleBet();
         content.btype = p_btype;
-        Packet pkt = new Packet();
-        pkt.packageID = opcodes.Opcodes.CG_DoubleBet_CSQ;
-        pkt.content = content;
-        net_manager.getInstance().SendPacket(pkt);
+        net_manager.getInstance().SendPacket(opcodes.Opcodes.CG_DoubleBet_CSQ, content);
     }
 
     private void OnClickClose(GameObject go)
