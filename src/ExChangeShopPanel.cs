@@ -107,11 +107,11 @@ public class ExChangeShopPanel : UIDialog {
     }
 
     private void ClearItem() {
-        // Iterates backwards so indices stay valid while children are queued for destruction.
+        // Iterates backwards so indices stay valid while children are destroyed. They go at once,
+        // so neither this reposition nor ShowItem's sees them.
         for (int i = itemContainer.transform.childCount - 1; i >= 0; i-- ) {
-            UnityEngine.Object.Destroy(itemContainer.transform.GetChild(i).gameObject);
+            UnityEngine.Object.DestroyImmediate(itemContainer.transform.GetChild(i).gameObject);
         }
-        // Destroy takes effect at frame end, so this reposition can still see the old children.
         itemContainer.GetComponent<UIGrid>().repositionNow = true;
         itemContainer.GetComponent<UIGrid>().Reposition();
     }

@@ -31,11 +31,11 @@ public class LoadingWaitPanel : UIDialog {
         IsLoading = true;
 
         // After 30 s the overlay closes itself even if EndLoading is never called.
-        StartCoroutine(this.TimeOutHandlerDelay());
+        StartCoroutine("TimeOutHandlerDelay");
         SetMask(true);
         this.SetSpriteWaitingActive(false);
         // The spinner shows only after 3 s, so short waits only show the mask.
-        StartCoroutine(this.delayShowWaitingSprite());
+        StartCoroutine("delayShowWaitingSprite");
 
     }
     IEnumerator TimeOutHandlerDelay()
@@ -60,8 +60,7 @@ public class LoadingWaitPanel : UIDialog {
     {
         IsLoading = false;
         SetMask(false);
-        // Coroutines started from IEnumerator instances are not stopped by name. The IsLoading
-        // checks keep their late runs harmless.
+        // Both coroutines were started by name, so they stop by name and cannot reach a later load.
         StopCoroutine("delayShowWaitingSprite");
         StopCoroutine("TimeOutHandlerDelay");
         CancelInvoke("TimeOutHandler");

@@ -431,6 +431,7 @@ public class LoginPanel : UIBase
             else if (xe.Name == "FaceBookShare")
             {
                 XmlNodeList childlist = xe.ChildNodes;
+                SeverConfig.listFacebookShareItem.Clear();
                 foreach (XmlNode child2 in childlist)
                 {
                     FacebookShareItem item = new FacebookShareItem();

@@ -16,6 +16,7 @@ public class MailPanel : UIDialog
     public UILabel BtnAttachLabel;
 
     S_SyncMailInfo curmailvo;
+    S_SyncMailInfo takemailvo;
 
     void Start()
     {
@@ -152,6 +153,7 @@ public class MailPanel : UIDialog
         Packet p_pkt = new Packet();
         p_pkt.packageID = Opcodes.CG_TakeMailAttach_CSQ;
         CG_TakeMailAttach p_c = new CG_TakeMailAttach();
+        takemailvo = curmailvo;
         p_c.mailId = curmailvo.mailId.ToString();
         p_pkt.content = p_c;
         net_manager.getInstance().SendPacket(p_pkt);
@@ -170,7 +172,8 @@ public class MailPanel : UIDialog
                     {
                         if (p_c.packetType == 60027)
                         {
-                            curmailvo.IsTakedAttach = 1u;
+                            takemailvo.IsTakedAttach = 1u;
+                            ShowMailContent(curmailvo);
                             TipInfo tipinfoVO = new TipInfo();
                             tipinfoVO.packType = p_c.packetType;
                             tipinfoVO.errorCode = 0;

@@ -82,6 +82,12 @@ public class TigerHelpPanel:UIDialog
 		XmlNodeList nodeList = rootNode.ChildNodes;
 		SlotOddsInfo info = null;
 
+		// A bet-tab click before the first download ended starts a second one; only the first
+		// answer fills the grid.
+		if(itemList.Count>0)
+		{
+			return ;
+		}
 		itemList.Clear();
 		// Every child of the root "text" node must be an element, or the cast fails. Each connect
 		// attribute must be present and numeric, or Convert.ToInt32 throws.

@@ -97,6 +97,11 @@ public class TigerLobbyPanel: UIBase {
 		int i =0;
 		int count= 0;
 		int leavecount = 0;
+		// Each sync rebuilds the table, so the old containers go first, at once, before the layout.
+		for(i = UIGrid.transform.childCount - 1; i >= 0; i--)
+		{
+			DestroyImmediate(UIGrid.transform.GetChild(i).gameObject);
+		}
 		// Machines are split into containers of 18. For example, 40 machines give two full
 		// containers (0–17, 18–35) and one holding the remaining 4.
 		count  = TigerGameLogic.machineDataList.Count/18;

@@ -161,6 +161,19 @@ public class ShopRuleTests : GameTest
     }
 
     [Fact]
+    public void AnotherAreasItemsStartFromTheGridsFirstCell()
+    {
+        var shop = (ExChangeShopPanel)UIManager.instance.PushPane(typeof(ExChangeShopPanel));
+        PlayerLoop.RunFrame();
+        string Item(int id, int area) => $"<i id='{id}' name='n{id}' price='1' icon='' msort='0' golds='0' filtercon='0' areaId='{area}'/>";
+        shop.gameObject.SendMessage("LoadFinish", "<text>" + Item(1, 1) + Item(2, 1) + Item(3, 1) + Item(4, 1) + Item(5, 2) + Item(6, 2) + "</text>");
+        UICamera.Notify(shop.btnArea2, "OnClick", null);
+        PlayerLoop.RunFrame();
+        Assert.Equal(new[] { ("n5", 0f, 0f), ("n6", 250f, 0f) }, shop.itemContainer.GetComponentsInChildren<ItemExchangeShop>(false)
+            .Select(i => (i.txtName.text, i.transform.localPosition.x, i.transform.localPosition.y)));
+    }
+
+    [Fact]
     public void TheTickerShowsOneBroadcastEvery15Seconds()
     {
         PlayerPrefs.SetInt("LanguageId", 4);

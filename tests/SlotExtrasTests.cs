@@ -142,6 +142,20 @@ public class SlotExtrasTests : GameTest
         Assert.Contains("sprite=slot_bell\n" + Row("20", "300", "1000", "4000"), screen);
     }
 
+    [Fact]
+    public void ABetTabClickBeforeTheTableArrivesStillListsEachSymbolOnce()
+    {
+        new GameObject("UI Root", typeof(UICamera));
+        var help = (TigerHelpPanel)UIManager.instance.PushPane(typeof(TigerHelpPanel));
+        PlayerLoop.RunFrame();
+        UICamera.Notify(help.btnBet, "OnClick", null);
+        const string odds = "<text><i element_id='1' connect2='2' connect3='5' connect4='10' connect5='50'/>"
+            + "<i element_id='2' connect2='3' connect3='6' connect4='12' connect5='60'/></text>";
+        help.gameObject.SendMessage("LoadFinish", odds);
+        help.gameObject.SendMessage("LoadFinish", odds);
+        Assert.Equal(2, help.betGrid.transform.childCount);
+    }
+
     static string Row(params string[] odds) => string.Concat(odds.Select((o, i) =>
         $"TigerHelpPanel/betContainer/betGrid/ItemBetHelp(Clone)/txtCon{i + 2}: \"x{i + 2}  {o}\"\n"));
 

@@ -156,3 +156,49 @@ public class EquipmentExampleTests : GameTest
         Assert.Same(sword2, slot.equipment.GetItem(InvBaseItem.Slot.Weapon));
     }
 }
+
+[Collection("game")]
+public class PaneRuleTests : GameTest
+{
+    static void Run(float seconds)
+    {
+        for (int i = 0; i < seconds * 10; i++) PlayerLoop.RunFrame(0.1f);
+    }
+
+    [Fact]
+    public void AnEndedLoadLeavesNoTimerToTheNextOne()
+    {
+        var wait = new GameObject("LoadingWaitPanel").AddComponent<LoadingWaitPanel>();
+        wait.spriteWaiting = new GameObject("spriteWaiting");
+        wait.mask = new GameObject("mask");
+        wait.StartLoading();
+        Run(2f);
+        wait.EndLoading();
+        Run(0.5f);
+        wait.StartLoading();
+        Run(1.5f);
+        Assert.False(wait.spriteWaiting.activeSelf);
+        Run(27f);
+        Assert.True(wait.IsLoading);
+        Assert.True(wait.spriteWaiting.activeSelf);
+        Run(2f);
+        Assert.False(wait.IsLoading);
+        Assert.False(wait.mask.activeSelf);
+    }
+
+    [Fact]
+    public void ASecondMachineListRebuildsTheLobbyTable()
+    {
+        var lobby = new GameObject("TigerLobbyPanel").AddComponent<TigerLobbyPanel>();
+        lobby.btnReturn = new GameObject("btnReturn");
+        lobby.UIGrid = new GameObject("UIGrid", typeof(UIGrid));
+        lobby.UIGrid.transform.parent = lobby.transform;
+        lobby.Init();
+        PlayerLoop.RunFrame();
+        TigerGameLogic.machineDataList = Enumerable.Range(0, 20).Select(i => new gateproto.S_TigerMachineInfo()).ToList();
+        EventManager.getInstance().DispatchEvent(MsEventCodes.MS_EVENT_SyncTigerMachineList);
+        EventManager.getInstance().DispatchEvent(MsEventCodes.MS_EVENT_SyncTigerMachineList);
+        var containers = lobby.UIGrid.GetComponentsInChildren<ItemTigerTableContainer>(false);
+        Assert.Equal(new[] { 18, 2 }, containers.Select(c => c.tables.Count(t => t.activeSelf)));
+    }
+}

@@ -39,6 +39,7 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
+        internal string methodName;
         internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal Func<bool> wait;
         internal bool done;
@@ -48,8 +49,16 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
-        // In Unity only coroutines started by name stop by name; the game starts none by name.
-        public void StopCoroutine(string methodName) { }
+        // The script's own parameterless coroutine method of that name.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            Coroutine c = StartCoroutine((IEnumerator)PlayerLoop.Invoke(this, PlayerLoop.FindMethod(GetType(), methodName), null));
+            if (c != null) c.methodName = methodName;
+            return c;
+        }
+
+        // As in Unity, only coroutines started by name stop by name.
+        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
 
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
