@@ -66,7 +66,7 @@ public abstract class MonoSingletonEx<T> : MonoBehaviour where T : MonoSingleton
         mInstance = null;
     }
 
-    protected void OnDestory()
+    protected void OnDestroy()
     {
 		DestorySelf ();
     }

@@ -380,7 +380,7 @@ public class MsUtils
         // by zero.
         timeSlice = (timeSlice == 0) ? 1 : timeSlice;
         int bTime = timeStart % timeSlice;
-        int currentSlice = (nowTime - bTime) / timeSlice;
+        int currentSlice = (int)Math.Floor((nowTime - bTime) / (double)timeSlice);
         nextTime = bTime + (currentSlice + 1) * timeSlice;
 
         // A boundary at or past 86400 belongs to the next day, so it is flagged and wrapped back
@@ -408,7 +408,7 @@ public class MsUtils
         DateTime now = DateTime.Now;
         if (now.Day == dt.Day)
         {
-            if (dt._hour - now.Hour < 1)
+            if (now.Hour - dt._hour < 1)
             {
                 return "1分钟前";
             }
@@ -780,8 +780,8 @@ public class MsUtils
     {
         WWW www  = new WWW(url);
         yield return www;
-        // The callback runs only on success, and www is disposed only when a callback is given. On
-        // error the failure is logged and the caller is never notified.
+        // The callback runs only on success. On error the failure is logged and the caller is
+        // never notified.
         if (string.IsNullOrEmpty(www.error))
         {
 
@@ -789,7 +789,6 @@ public class MsUtils
             {
                 p_loadcallback(www.text);
 
-                www.Dispose();
             }
 
         }
@@ -797,6 +796,7 @@ public class MsUtils
         {
             Debug.Log(www.error);
         }
+        www.Dispose();
     }
 
     public static IEnumerator LoadWWWTexture(string url, MsFuncObj p_loadcallback)
@@ -808,13 +808,13 @@ public class MsUtils
             if (p_loadcallback != null)
             {
                 p_loadcallback(www.texture);
-                www.Dispose();
             }
         }
         else
         {
             Debug.Log(www.error);
         }
+        www.Dispose();
     }
 
     public static Vector3[]  GetBezierPath(Vector3 p_Start, float p_xoff,float p_yoff, Vector3 p_end)
@@ -849,7 +849,7 @@ public class MyDateTime{
     {
         int minute = 0;
         int hour = 0;
-        int day = 0;
+        int day = 1;
         if (seconds >= 60)
         {
             minute = seconds / 60;
@@ -862,7 +862,7 @@ public class MyDateTime{
                 
                 if (hour >= 24)
                 {
-                    day = (int)((hour - 0.01) / 24d) + 1;
+                    day = hour / 24 + 1;
                     hour = hour % 24;
                     
                 }

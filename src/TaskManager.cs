@@ -62,15 +62,20 @@ public class TaskManager : MonoSingleton<TaskManager>
 	public void Update ()
 	{
 		currentTime = Time.realtimeSinceStartup;
-		// The reverse walk keeps RemoveAt from skipping entries. Actions queued by a callback land
-		// past the start index and wait for the next frame.
+		// The reverse walk keeps removals from skipping entries. Actions queued by a callback land
+		// past the start index and wait for the next frame; entries a callback clears or finishes
+		// shorten the list, so indices past its end are passed over and each action is removed by
+		// reference.
 		for (int i = actions.Count; i > 0; i--) {
+			if (i > actions.Count) {
+				continue;
+			}
 			TimeAction act = actions [i - 1];
 			if (act.triggerTime <= Time.realtimeSinceStartup) {
 				if (act.action != null) {
 					act.action ();
 				}
-				actions.RemoveAt (i - 1);
+				actions.Remove (act);
 			}
 		}
 	}

@@ -231,8 +231,9 @@ public class UIManager : MonoSingleton<UIManager>
         //在总资源库里，获取资源实例化后缓存
         UIGameObjectsBase.Entry entry = Singleton<UIGameObjectsBase>.instance.gos.Find((p)=>p.typeName == type.Name);
         if (entry != null && !(string.IsNullOrEmpty(entry.path))){
-            var go = Instantiate(Resources.Load(entry.path)) as GameObject;
+            var go = Resources.Load(entry.path) as GameObject;
             if (go !=null) {
+                go = Instantiate(go) as GameObject;
                 // Naming the object after its type is what the top-of-stack check above relies on.
                 go.name = type.Name;
                 go.transform.parent = GetRoot();
@@ -241,6 +242,7 @@ public class UIManager : MonoSingleton<UIManager>
                 pane = go.GetComponent(type) as UIBase;
                 if (pane == null) {
                     UnityEngine.Debug.LogError("uimanger error");
+                    return null;
                 }
                 
                 // Init runs once per instance, before the first Show and before layering.
@@ -350,7 +352,7 @@ public class UIManager : MonoSingleton<UIManager>
 						else {
 							pane.Hide(true);
 						}
-						showPane.RemoveAt(i);
+						showPane.RemoveAt(i--);
                     }
                 }
             }

@@ -222,7 +222,7 @@ public class network
             return;
         }
         //create socket
-        m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        m_Socket = new Socket(addresses[0].AddressFamily, SocketType.Stream, ProtocolType.Tcp);
         //tring connect
         IPAddress remoteIpAddress = addresses[0];
         Debug.Log("ip" + remoteIpAddress);
@@ -342,8 +342,9 @@ public class network
     }
 
     /// <summary>
-    /// Async receive callback. A zero-byte read marks the link closed, but another receive is still
-    /// posted.
+    /// Async receive callback; its state is the size asked for. A zero-byte read of a non-zero ask,
+    /// or a failed read (a reset, or the socket closed by UnInit), marks the link closed and posts
+    /// no further receive.
     /// </summary>
     public void RecieveData(IAsyncResult iar)
     {
@@ -351,11 +352,22 @@ public class network
         {
             return;
         }
-        int i32RecieveSize = m_Socket.EndReceive(iar);
+        int i32RecieveSize;
+        try
+        {
+            i32RecieveSize = m_Socket.EndReceive(iar);
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e.ToString());
+            m_blDisConnect = true;
+            return;
+        }
 
-        if (i32RecieveSize == 0)
+        if (i32RecieveSize == 0 && (int)iar.AsyncState > 0)
         {
             m_blDisConnect = true;
+            return;
         }
         int i32NewBytesAvailable = 0;
 
@@ -368,11 +380,16 @@ public class network
                 m_i32DecodeSize += i32RecieveSize;
             }
             // The next receive is capped at the free space, so the decode buffer never overflows.
-            // When it is full the receive size is 0 until decoding frees space.
+            // When it is full the receive size is 0, and the zero-byte receives, paced 10 ms
+            // apart, only wait until decoding frees space.
             i32NewBytesAvailable = m_pDecodeBuffer.Length - m_i32DecodeSize;
         }
+        if (i32NewBytesAvailable == 0)
+        {
+            Thread.Sleep(10);
+        }
 
-        m_Socket.BeginReceive(m_pReciveBuffer, 0, i32NewBytesAvailable, SocketFlags.None, RecieveData, this);
+        m_Socket.BeginReceive(m_pReciveBuffer, 0, i32NewBytesAvailable, SocketFlags.None, RecieveData, i32NewBytesAvailable);
     }
 
     public int Send(byte[] pData, int i32DataSize)
@@ -403,7 +420,7 @@ public class network
 		uint u32ReadWriteTimes = 0;
         int i32BufferSize = 0;
         // start recieving packet
-        m_Socket.BeginReceive(m_pReciveBuffer, 0, m_pReciveBuffer.Length, SocketFlags.None, RecieveData, this);
+        m_Socket.BeginReceive(m_pReciveBuffer, 0, m_pReciveBuffer.Length, SocketFlags.None, RecieveData, m_pReciveBuffer.Length);
 		UnityEngine.Debug.Log ("start run network thread");
         do
         {

@@ -192,6 +192,19 @@ public class TaskManagerTests : GameTest
     }
 
     [Fact]
+    public void ACallbackThatFinishesAnEarlierActionLeavesEachToRunOnce()
+    {
+        var ran = new List<string>();
+        TaskManager.instance.DelayAction(1f, () => ran.Add("a"), "a");
+        TaskManager.instance.DelayAction(1f, () => { ran.Add("b"); TaskManager.instance.FinishAction("a"); });
+        TaskManager.instance.DelayAction(3f, () => ran.Add("c"));
+        PlayerLoop.RunFrame(1f);
+        PlayerLoop.RunFrame(1f);
+        PlayerLoop.RunFrame(1f);
+        Assert.Equal(new[] { "b", "a", "c" }, ran);
+    }
+
+    [Fact]
     public void FinishRunsTheNamedActionNow()
     {
         int runs = 0;
@@ -222,6 +235,35 @@ public class MsUtilsTests : GameTest
         List<int> shuffled = MsUtils.GetRandomList(input);
         Assert.Equal(Enumerable.Range(1, 20), input);
         Assert.Equal(input, shuffled.OrderBy(i => i));
+    }
+
+    [Theory]
+    [InlineData(86399, 1970, 1, 1)]
+    [InlineData(86400, 1970, 1, 2)]
+    [InlineData(31 * 86400, 1970, 2, 1)]
+    [InlineData(365 * 86400, 1971, 1, 1)]
+    public void DateFieldsCountFromTheFirstOfJanuary1970(int seconds, int year, int month, int day)
+    {
+        var date = new MyDateTime(seconds);
+        Assert.Equal((year, month, day), (date.Year, date.Month, date.Day));
+    }
+
+    [Fact]
+    public void ATimeEarlierTodayIsHoursAgo()
+    {
+        DateTime now = DateTime.Now;
+        if (now.Hour == 0) return;   // no earlier hour today
+        // The label reads its fields at UTC+8, the clock in local time.
+        double utc = (now.AddHours(-1) - new DateTime(1970, 1, 1)).TotalSeconds - 8 * 3600;
+        Assert.Equal("1小时前", MsUtils.GetStringDateTimeDes(utc));
+    }
+
+    [Fact]
+    public void TheNextBoundaryBeforeTheDaysFirstIsThatFirstOne()
+    {
+        // A day-long slice starting at 23:59:59: now, earlier in the day, comes before it.
+        MsUtils.cacuTime(86399, 86400, out int next, out bool nextDay);
+        Assert.Equal((86399, false), (next, nextDay));
     }
 
     [Fact]

@@ -142,6 +142,50 @@ public class LoopbackTests : GameTest
         return null;
     }
 
+    /// <summary>A client connected to a peer on a listener at that loopback address.</summary>
+    static (net_manager, TcpClient, TcpListener) Connect(IPAddress address)
+    {
+        var listener = new TcpListener(address, 0);
+        listener.Start();
+        var state = new TaskCompletionSource<NET_STATE>();
+        var mgr = new net_manager();
+        mgr.connectTo(address.ToString(), ((IPEndPoint)listener.LocalEndpoint).Port, s => state.TrySetResult(s));
+        TcpClient peer = listener.AcceptTcpClient();
+        Assert.True(state.Task.Wait(5000));
+        Assert.Equal(NET_STATE.SERVER_CONNECT_OK, state.Task.Result);
+        return (mgr, peer, listener);
+    }
+
+    [Fact]
+    public void MoreThanTheBufferHoldsWaitsForDecodingAndCloseEndsTheReceiveQuietly()
+    {
+        var (mgr, peer, listener) = Connect(IPAddress.Loopback);
+        byte[] frame = Frames.Of(Opcodes.CG_SyncRoleData_CSQ, Frames.Role(1234));
+        int count = 100000 / frame.Length;
+        peer.GetStream().Write(Enumerable.Repeat(frame, count).SelectMany(b => b).ToArray());
+        Thread.Sleep(500);
+        Assert.False(mgr.m_csNetwork.m_blDisConnect);
+        for (int i = 0; i < count; i++) Assert.NotNull(Fetch(mgr));
+
+        // The receive that close() ends must not throw on its thread, which would end the process.
+        mgr.close();
+        Thread.Sleep(300);
+        peer.Close();
+        listener.Stop();
+    }
+
+    [Fact]
+    public void AnIPv6AddressIsJoinedOverIPv6()
+    {
+        var (mgr, peer, listener) = Connect(IPAddress.IPv6Loopback);
+        peer.GetStream().Write(Frames.Of(Opcodes.CG_SyncRoleData_CSQ, Frames.Role(1234)));
+        Assert.NotNull(Fetch(mgr));
+        peer.Close();
+        for (int i = 0; i < 500 && !mgr.m_csNetwork.m_blDisConnect; i++) Thread.Sleep(10);
+        mgr.close();
+        listener.Stop();
+    }
+
     [Fact]
     public void FramesGoBothWaysOverTheSocket()
     {
