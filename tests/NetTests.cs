@@ -189,16 +189,9 @@ public class LoopbackTests : GameTest
     [Fact]
     public void FramesGoBothWaysOverTheSocket()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var state = new TaskCompletionSource<NET_STATE>();
-        var mgr = new net_manager();
-        mgr.connectTo("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, s => state.TrySetResult(s));
-        TcpClient peer = listener.AcceptTcpClient();
+        var (mgr, peer, listener) = Connect(IPAddress.Loopback);
         try
         {
-            Assert.True(state.Task.Wait(5000));
-            Assert.Equal(NET_STATE.SERVER_CONNECT_OK, state.Task.Result);
             NetworkStream stream = peer.GetStream();
             stream.ReadTimeout = 5000;
 
