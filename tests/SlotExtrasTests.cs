@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The slot screen's double, jackpot, help, leave and broadcasts (issue 5, jobs 5 to 9): the jackpot
-/// bar on the game's own panel in-process, the rest through the player against the servers' stand-in.
+/// The slot screen's double, jackpot, help, leave and broadcasts: the jackpot bar on the game's own
+/// panel in-process, the rest through the player against the servers' stand-in.
 /// </summary>
 [Collection("game")]
 public class SlotExtrasTests : GameTest
