@@ -68,9 +68,8 @@ public class FeedBackPanel : UIDialog {
         {
             CG_CommonResponse rsp = new CG_CommonResponse();
             rsp = p_pkt.content as CG_CommonResponse;
-            // Only a response whose packetType is 60026 closes this panel and shows the success
-            // tip.
-            if (rsp != null && rsp.packetType == 60026)
+            // Only a response to the feedback request closes this panel and shows the success tip.
+            if (rsp != null && rsp.packetType == (int)Opcodes.CG_FeedBack_CSQ)
             {
                 UIManager.instance.PopPane(false);
                 TipInfo info = new TipInfo();
@@ -87,8 +86,9 @@ public class FeedBackPanel : UIDialog {
         {
             CG_CommonErrorResponse rsp = new CG_CommonErrorResponse();
             rsp = p_pkt.content as CG_CommonErrorResponse;
-            // On an error response for 60026 the panel stays open so the player can retry.
-            if (rsp != null && rsp.packetType == 60026)
+            // On an error response to the feedback request the panel stays open so the player can
+            // retry.
+            if (rsp != null && rsp.packetType == (int)Opcodes.CG_FeedBack_CSQ)
             {
                 TipInfo info = new TipInfo();
                 info.packType = 0;

@@ -40,7 +40,7 @@ public class LoadingWaitPanel : UIDialog {
     }
     IEnumerator TimeOutHandlerDelay()
     {
-        yield return new WaitForSeconds(30);
+        yield return new WaitForSeconds(timeoutCount);
         if (IsLoading)
         {
             this.EndLoading();

@@ -308,7 +308,7 @@ public class LoginPanel : UIBase
                 CG_CommonErrorResponse p_c = new CG_CommonErrorResponse();
                 p_c = p_pkt.content as CG_CommonErrorResponse;
 
-                if (p_c != null && p_c.packetType == 62901)
+                if (p_c != null && p_c.packetType == (int)Opcodes.CG_CommonErrorResponse_CSRT)
                 {
                     TipInfo tipinfoVO = new TipInfo();
                     tipinfoVO.errorCode = 0;

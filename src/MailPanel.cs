@@ -170,7 +170,7 @@ public class MailPanel : UIDialog
 
                     if (p_c != null)
                     {
-                        if (p_c.packetType == 60027)
+                        if (p_c.packetType == (int)Opcodes.CG_TakeMailAttach_CSQ)
                         {
                             takemailvo.IsTakedAttach = 1u;
                             ShowMailContent(curmailvo);
@@ -200,7 +200,7 @@ public class MailPanel : UIDialog
 
                     if (p_c != null)
                     {
-                        if (p_c.packetType == 60027)
+                        if (p_c.packetType == (int)Opcodes.CG_TakeMailAttach_CSQ)
                         {
                             TipInfo tipinfoVO = new TipInfo();
                             tipinfoVO.packType = p_c.packetType;

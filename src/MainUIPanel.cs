@@ -130,14 +130,14 @@ public class MainUIPanel : UIBase {
     //普通房间
     private void OnClickNormalRoom(GameObject go) {
         SoundKit.instance.PlayButtonClick();
-        TigerGameLogic.enterRoomType = 1;
+        TigerGameLogic.enterRoomType = (int)EnterRoomType.NORMAL;
         RequestEnterRoom();
     }
 
     //大房间
     private void OnClickHighRoom(GameObject go) {
         SoundKit.instance.PlayButtonClick();
-        TigerGameLogic.enterRoomType = 2;
+        TigerGameLogic.enterRoomType = (int)EnterRoomType.HIGH;
         RequestEnterRoom();
     }
 

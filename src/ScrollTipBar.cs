@@ -12,11 +12,11 @@ public class ScrollTipBar : UIDialog {
     public void ShowData(TipInfo p_TipInfo) {
         if (p_TipInfo.errorCode > 0) {
             // Only these two codes put param1 into {0}.
-            if (p_TipInfo.errorCode == 1008)
+            if (p_TipInfo.errorCode == ErrorCode.ER_NotEnoughGold)
             {
                 txtContent.text = MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("errcode_" + p_TipInfo.errorCode).Replace("{0}", p_TipInfo.param1);
             }
-            else if (p_TipInfo.errorCode == 1010)
+            else if (p_TipInfo.errorCode == ErrorCode.ER_NotEnoughVipGold)
             {
                 txtContent.text = MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("errcode_" + p_TipInfo.errorCode).Replace("{0}", p_TipInfo.param1);
             }

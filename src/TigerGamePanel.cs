@@ -731,7 +731,7 @@ public class TigerGamePanel : UIBase {
                 curBetCount = int.Parse(SeverConfig.normalRoomMaxBetCount);
             }
         }
-        else if (TigerGameLogic.enterRoomType == 2)
+        else if (TigerGameLogic.enterRoomType == (int)EnterRoomType.HIGH)
         {
             // High-room steps are +1000 below 5000 and +5000 from there, capped at the server
             // maximum.

@@ -61,8 +61,8 @@ public class TigerHelpPanel:UIDialog
 		}
 
 		string url = SeverConfig.UrlslotOdds;
-		// Room type 2 reads the diamond payout table; every other type reads the normal one.
-		if(TigerGameLogic.enterRoomType == 2)
+		// The high room reads the diamond payout table; every other type reads the normal one.
+		if(TigerGameLogic.enterRoomType == (int)EnterRoomType.HIGH)
 		{
 			url = SeverConfig.UrlSlotDiamondOddsConfig;
 		}

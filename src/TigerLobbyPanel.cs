@@ -38,16 +38,16 @@ public class TigerLobbyPanel: UIBase {
 	private PACKET_HANDLE_STAT handlerPacket(Packet p_pkt){
 
 
-		// Every common response or error is reported handled, whatever its packetType. Only type
-		// 60018 acts on it.
+		// Every common response or error is reported handled, whatever its packetType. Only the
+		// reply to the sit-down request acts on it.
 		if (p_pkt.packageID == Opcodes.CG_CommonResponse_CSRT) {
 			gateproto.CG_CommonResponse sp1 = new gateproto.CG_CommonResponse();		
 			sp1 = (p_pkt.content as gateproto.CG_CommonResponse);
 
 			if (sp1 != null) {
-				if(sp1.packetType == 60018)
+				if(sp1.packetType == (int)Opcodes.CG_TigerSitDown_CSQ)
 				{
-					// Success for 60018 opens the game panel; the error path only logs.
+					// Success for the sit-down opens the game panel; the error path only logs.
 					UIManager.instance.PushPane(typeof(TigerGamePanel), false);
 				}
 			}
@@ -58,7 +58,7 @@ public class TigerLobbyPanel: UIBase {
 			gateproto.CG_CommonErrorResponse sp1 = new gateproto.CG_CommonErrorResponse();		
 			sp1 = (p_pkt.content as gateproto.CG_CommonErrorResponse);	
 			if (sp1 != null) {
-				if(sp1.packetType == 60018)
+				if(sp1.packetType == (int)Opcodes.CG_TigerSitDown_CSQ)
 				{								 
 					Debug.Log("tiger sit down error");
 				}

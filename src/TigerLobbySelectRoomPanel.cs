@@ -40,14 +40,13 @@ public class TigerLobbySelectRoomPanel: UIBase {
 
 	void OnNormalRoom(GameObject go)
 	{
-		// Type 1 is the normal room and type 2 the high room.
-		TigerGameLogic.enterRoomType =1;
+		TigerGameLogic.enterRoomType = (int)EnterRoomType.NORMAL;
 		EnterRoom();
 
 	}
 	void OnHighRoom(GameObject go)
 	{
-		TigerGameLogic.enterRoomType =2;
+		TigerGameLogic.enterRoomType = (int)EnterRoomType.HIGH;
 		EnterRoom();
 	}
 	void EnterRoom()
@@ -68,9 +67,9 @@ public class TigerLobbySelectRoomPanel: UIBase {
 			sp1 = (p_pkt.content as gateproto.CG_CommonResponse);
 
 			if (sp1 != null) {
-				// Success for 60016 stores param1 as the remaining free spins before the game
+				// Success for EnterTigeRoom stores param1 as the remaining free spins before the game
 				// panel opens, so the panel can read it.
-				if(sp1.packetType == 60016)
+				if(sp1.packetType == ResPacketType.EnterTigeRoom)
 				{
 					TigerGameLogic.LeftFreeSpinCount = sp1.param1;
 					UIManager.instance.PushPane(typeof(TigerGamePanel), false);
@@ -83,9 +82,9 @@ public class TigerLobbySelectRoomPanel: UIBase {
 			sp1 = (p_pkt.content as gateproto.CG_CommonErrorResponse);
 		
 			if (sp1 != null) {
-				// A 60016 failure is queued on the scrolling tip bar with its error code and
+				// An EnterTigeRoom failure is queued on the scrolling tip bar with its error code and
 				// param1.
-				if(sp1.packetType == 60016)
+				if(sp1.packetType == ResPacketType.EnterTigeRoom)
 				{
 					TipInfo eTipInfo = new TipInfo();
 					eTipInfo.packType = sp1.packetType;
