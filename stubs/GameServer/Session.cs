@@ -116,7 +116,7 @@ class Session
                 break;
             case Opcodes.CG_EnterGame_CSQ:
                 InGame = true;
-                Ok(60008);
+                Ok((int)Opcodes.CG_EnterGame_CSQ);
                 SyncJackPot();
                 break;
             case Opcodes.CG_QueryMail_CSQ:
@@ -130,48 +130,48 @@ class Session
             case Opcodes.CG_TakeFreeGolds_CSQ:
                 if (a.FreeGoldsAt > DateTime.Now)
                 {
-                    Error(60021, Game.ER_Failed);
+                    Error((int)Opcodes.CG_TakeFreeGolds_CSQ, Game.ER_Failed);
                     break;
                 }
                 game.AddGolds(a, Game.FreeGolds);
                 a.FreeGoldsAt = DateTime.Now.AddSeconds(Game.FreeGoldsCoolDown);
                 SyncRole();
-                Ok(60021, Game.FreeGolds);
+                Ok((int)Opcodes.CG_TakeFreeGolds_CSQ, Game.FreeGolds);
                 break;
             case Opcodes.CG_TakeMailAttach_CSQ:
                 string mailId = Read<CG_TakeMailAttach>(body).mailId;
                 Mail mail = a.Mails.Find(m => m.Id == mailId);
                 if (mail == null || mail.Taken)
                 {
-                    Error(60027, Game.ER_Failed);
+                    Error((int)Opcodes.CG_TakeMailAttach_CSQ, Game.ER_Failed);
                     break;
                 }
                 mail.Taken = true;
                 game.AddGolds(a, mail.Golds);
                 a.Diamond += mail.Diamond;
                 SyncRole();
-                Ok(60027, (int)mail.Golds);
+                Ok((int)Opcodes.CG_TakeMailAttach_CSQ, (int)mail.Golds);
                 break;
             case Opcodes.CG_SetNickName_CSQ:
                 string name = Read<CG_SetNickName>(body).NickName ?? "";
                 if (name.Length < 1 || name.Length > 20)
                 {
-                    Error(60035, Game.ER_Failed);
+                    Error((int)Opcodes.CG_SetNickName_CSQ, Game.ER_Failed);
                     break;
                 }
                 a.RoleName = name;
                 SyncRole();
-                Ok(60035, 0, name);
+                Ok((int)Opcodes.CG_SetNickName_CSQ, 0, name);
                 break;
             case Opcodes.CG_FeedBack_CSQ:
                 CG_FeedBack fb = Read<CG_FeedBack>(body);
                 if (string.IsNullOrEmpty(fb.email) || string.IsNullOrEmpty(fb.extraInfo))
                 {
-                    Error(60026, Game.ER_Failed);
+                    Error((int)Opcodes.CG_FeedBack_CSQ, Game.ER_Failed);
                     break;
                 }
                 Console.WriteLine("feedback from " + a.GameId + " <" + fb.email + ">: " + fb.extraInfo);
-                Ok(60026);
+                Ok((int)Opcodes.CG_FeedBack_CSQ);
                 break;
             case Opcodes.CG_ExchangeItem_CSQ:
                 Exchange(Read<CG_ExchangeItem>(body));
@@ -180,14 +180,14 @@ class Session
                 if (a.FbDay != DateTime.Today) a.FbCount = 0;
                 if (a.FbCount >= Game.FBShareMaxCount)
                 {
-                    Error(60036, Game.ER_Failed);
+                    Error((int)Opcodes.CG_FBShareGetGolds_CSQ, Game.ER_Failed);
                     break;
                 }
                 a.FbCount++;
                 a.FbDay = DateTime.Today;
                 game.AddGolds(a, Game.ShareGolds);
                 SyncRole();
-                Ok(60036, Game.ShareGolds);
+                Ok((int)Opcodes.CG_FBShareGetGolds_CSQ, Game.ShareGolds);
                 break;
             case Opcodes.CG_TigerMachine_CSQ:
                 EnterRoom(Read<CG_TigerMachine>(body).mtype);
@@ -204,7 +204,7 @@ class Session
             case Opcodes.CG_JackPotLuckyDraw_CSQ:
                 if (a.Room == 0 || a.JackCount < Game.JackBonusMaxCount + 2)
                 {
-                    Error(60033, Game.ER_Failed);
+                    Error((int)Opcodes.CG_JackPotLuckyDraw_CSQ, Game.ER_Failed);
                     break;
                 }
                 int prize = game.JackPot / 10;
@@ -213,14 +213,14 @@ class Session
                 // The client adds param1 to its golds itself; the role data after it sets the total.
                 game.AddGolds(a, prize);
                 game.AddNews(3, Game.Title(a.Golds).ToString(), a.ShownName, prize.ToString());
-                Ok(60033, prize);
+                Ok((int)Opcodes.CG_JackPotLuckyDraw_CSQ, prize);
                 SyncRole();
                 foreach (Session s in game.Sessions) if (s.InGame) s.SyncJackPot();
                 break;
             case Opcodes.CG_LeaveRoom_CSQ:
                 a.Room = 0;
                 SyncRole();
-                Ok(60038);
+                Ok((int)Opcodes.CG_LeaveRoom_CSQ);
                 break;
         }
     }
@@ -245,12 +245,12 @@ class Session
         ExchangeItem item = Array.Find(Game.ExchangeItems, i => i.Id == req.itemId);
         if (item == null || (item.Golds == 0 && string.IsNullOrEmpty(req.email)))
         {
-            Error(60025, Game.ER_Failed);
+            Error((int)Opcodes.CG_ExchangeItem_CSQ, Game.ER_Failed);
             return;
         }
         if (a.Diamond < item.Price)
         {
-            Error(60025, Game.ER_NoDiamond);
+            Error((int)Opcodes.CG_ExchangeItem_CSQ, Game.ER_NoDiamond);
             return;
         }
         a.Diamond -= item.Price;
@@ -258,7 +258,7 @@ class Session
         if (item.Golds == 0) Console.WriteLine("exchange of " + item.Name + " for " + a.GameId + " <" + req.email + ">: " + req.extraInfo);
         game.AddNews(4, Game.Title(a.Golds).ToString(), a.ShownName, item.Id.ToString());
         SyncRole();
-        Ok(60025, item.Golds);
+        Ok((int)Opcodes.CG_ExchangeItem_CSQ, item.Golds);
     }
 
     // Golds room needs the golds room's minimum bet, the high room HighRoomGolds; param1 of the
@@ -269,12 +269,12 @@ class Session
         int need = mtype == 2 ? Game.HighRoomGolds : Game.NormalMinBet;
         if (a.Golds < need)
         {
-            Error(60016, mtype == 2 ? Game.ER_NotEnoughVipGold : Game.ER_NotEnoughGold, need.ToString());
+            Error((int)Opcodes.CG_TigerMachine_CSQ, mtype == 2 ? Game.ER_NotEnoughVipGold : Game.ER_NotEnoughGold, need.ToString());
             return;
         }
         a.Room = mtype == 2 ? 2 : 1;
         a.JackCount++;      // TigerGamePanel's Start adds one to the jackpot bar
-        Ok(60016, a.FreeSpins[a.Room]);
+        Ok((int)Opcodes.CG_TigerMachine_CSQ, a.FreeSpins[a.Room]);
         SyncJackPot();
     }
 
@@ -283,13 +283,13 @@ class Session
         Account a = Acc;
         if (a.Room == 0 || bet <= 0)
         {
-            Error(60019, Game.ER_Failed);
+            Error((int)Opcodes.CG_TigerSpin_CSQ, Game.ER_Failed);
             return;
         }
         bool free = a.FreeSpins[a.Room] > 0;
         if (!free && a.Golds < bet)
         {
-            Error(60019, Game.ER_NoGolds);
+            Error((int)Opcodes.CG_TigerSpin_CSQ, Game.ER_NoGolds);
             return;
         }
         if (free)
@@ -323,7 +323,7 @@ class Session
         Account a = Acc;
         if (a.Room != 1 || a.LastWin <= 0)
         {
-            Error(60028, Game.ER_Failed);
+            Error((int)Opcodes.CG_DoubleBet_CSQ, Game.ER_Failed);
             return;
         }
         string card = game.CardIds[game.Rnd.Next(game.CardIds.Count)];
