@@ -127,10 +127,9 @@ public class ExChangeShopPanel : UIDialog {
     /// </summary>
     private PACKET_HANDLE_STAT handlerPacket(Packet p_pkt) {
         if (p_pkt.packageID == opcodes.Opcodes.CG_CommonResponse_CSRT) {
-            gateproto.CG_CommonResponse img = new gateproto.CG_CommonResponse();
-            img = p_pkt.content as gateproto.CG_CommonResponse;
-            if(img != null) {
-                if(img.packetType == (int)EPacketType.PacketType_Exchange) {
+            gateproto.CG_CommonResponse rsp = p_pkt.content as gateproto.CG_CommonResponse;
+            if(rsp != null) {
+                if(rsp.packetType == (int)EPacketType.PacketType_Exchange) {
                     OkCanelPanel dtlg = MonoSingleton<UIManager>.instance.PushPane(typeof(OkCanelPanel), false) as OkCanelPanel;
                     // Reward text uses TigerGameLogic.exChangeItem, not the server reply; golds
                     // above zero picks the coin message.
@@ -146,14 +145,13 @@ public class ExChangeShopPanel : UIDialog {
             return PACKET_HANDLE_STAT.PACKET_HANDLED;
         }
         if (p_pkt.packageID == opcodes.Opcodes.CG_CommonErrorResponse_CSRT) {
-            gateproto.CG_CommonErrorResponse img1 = new gateproto.CG_CommonErrorResponse();
-            img1 = p_pkt.content as gateproto.CG_CommonErrorResponse;
-            if(img1 != null) {
-                if(img1.packetType == (int)EPacketType.PacketType_Exchange) {
-                   TipInfo ifo = new TipInfo();
-                    ifo.packType = img1.packetType;
-                    ifo.errorCode = img1.errorCode;
-                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(ifo);
+            gateproto.CG_CommonErrorResponse rsp = p_pkt.content as gateproto.CG_CommonErrorResponse;
+            if(rsp != null) {
+                if(rsp.packetType == (int)EPacketType.PacketType_Exchange) {
+                   TipInfo tipInfo = new TipInfo();
+                    tipInfo.packType = rsp.packetType;
+                    tipInfo.errorCode = rsp.errorCode;
+                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tipInfo);
                 }
             }
            

@@ -117,19 +117,18 @@ public class FaceBookSharePanel : UIDialog {
 
     private PACKET_HANDLE_STAT handlerPacket(Packet p_pkt) {
         if (p_pkt.packageID == Opcodes.CG_CommonResponse_CSRT) {
-            gateproto.CG_CommonResponse img = new gateproto.CG_CommonResponse();
-            img = p_pkt.content as gateproto.CG_CommonResponse;
-            if (img != null) {
-                if (img.packetType == (int)EPacketType.PacketType_FBShareGetGolds) {
+            gateproto.CG_CommonResponse rsp = p_pkt.content as gateproto.CG_CommonResponse;
+            if (rsp != null) {
+                if (rsp.packetType == (int)EPacketType.PacketType_FBShareGetGolds) {
                     // Refreshes the share count label; the server reply is expected to have
                     // updated the count first.
                     SetShareTxtCount();
                     SoundKit.instance.playOneShot(Resources.Load("sound/mainuifreegoldsTake") as AudioClip);
-                    TipInfo ifo = new TipInfo();
-                    ifo.packType = img.packetType;
-                    ifo.errorCode = 0;
-                    ifo.str = MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1002").Replace("{0}", img.param1.ToString());
-                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(ifo);
+                    TipInfo tipInfo = new TipInfo();
+                    tipInfo.packType = rsp.packetType;
+                    tipInfo.errorCode = 0;
+                    tipInfo.str = MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1002").Replace("{0}", rsp.param1.ToString());
+                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tipInfo);
                    
                 }
             }
@@ -138,14 +137,13 @@ public class FaceBookSharePanel : UIDialog {
         }
         // Error responses fall through as unhandled, so other handlers still see them.
         if (p_pkt.packageID == Opcodes.CG_CommonErrorResponse_CSRT) {
-            gateproto.CG_CommonErrorResponse img1 = new gateproto.CG_CommonErrorResponse();
-            img1 = p_pkt.content as gateproto.CG_CommonErrorResponse;
-            if (img1 != null) {
-                if (img1.packetType == (int)EPacketType.PacketType_FBShareGetGolds) {
-                    TipInfo ifo = new TipInfo();
-                    ifo.packType = img1.packetType;
-                    ifo.errorCode = img1.errorCode;
-                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(ifo);
+            gateproto.CG_CommonErrorResponse rsp = p_pkt.content as gateproto.CG_CommonErrorResponse;
+            if (rsp != null) {
+                if (rsp.packetType == (int)EPacketType.PacketType_FBShareGetGolds) {
+                    TipInfo tipInfo = new TipInfo();
+                    tipInfo.packType = rsp.packetType;
+                    tipInfo.errorCode = rsp.errorCode;
+                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tipInfo);
                 }
             }
 

@@ -66,8 +66,7 @@ public class FeedBackPanel : UIDialog {
         // handlers never see them.
         if (p_pkt.packageID == Opcodes.CG_CommonResponse_CSRT)
         {
-            CG_CommonResponse rsp = new CG_CommonResponse();
-            rsp = p_pkt.content as CG_CommonResponse;
+            CG_CommonResponse rsp = p_pkt.content as CG_CommonResponse;
             // Only a response to the feedback request closes this panel and shows the success tip.
             if (rsp != null && rsp.packetType == (int)Opcodes.CG_FeedBack_CSQ)
             {
@@ -84,8 +83,7 @@ public class FeedBackPanel : UIDialog {
 
         if (p_pkt.packageID == Opcodes.CG_CommonErrorResponse_CSRT)
         {
-            CG_CommonErrorResponse rsp = new CG_CommonErrorResponse();
-            rsp = p_pkt.content as CG_CommonErrorResponse;
+            CG_CommonErrorResponse rsp = p_pkt.content as CG_CommonErrorResponse;
             // On an error response to the feedback request the panel stays open so the player can
             // retry.
             if (rsp != null && rsp.packetType == (int)Opcodes.CG_FeedBack_CSQ)

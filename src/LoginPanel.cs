@@ -305,8 +305,7 @@ public class LoginPanel : UIBase
 
             case Opcodes.CG_CommonErrorResponse_CSRT:
 
-                CG_CommonErrorResponse p_c = new CG_CommonErrorResponse();
-                p_c = p_pkt.content as CG_CommonErrorResponse;
+                CG_CommonErrorResponse p_c = p_pkt.content as CG_CommonErrorResponse;
 
                 if (p_c != null && p_c.packetType == (int)Opcodes.CG_CommonErrorResponse_CSRT)
                 {

@@ -165,8 +165,7 @@ public class MailPanel : UIDialog
         {
             case Opcodes.CG_CommonResponse_CSRT:
                 {
-                    CG_CommonResponse p_c = new CG_CommonResponse();
-                    p_c = p_pkt.content as CG_CommonResponse;
+                    CG_CommonResponse p_c = p_pkt.content as CG_CommonResponse;
 
                     if (p_c != null)
                     {
@@ -195,8 +194,7 @@ public class MailPanel : UIDialog
 
             case Opcodes.CG_CommonErrorResponse_CSRT:
                 {
-                    CG_CommonErrorResponse p_c = new CG_CommonErrorResponse();
-                    p_c = p_pkt.content as CG_CommonErrorResponse;
+                    CG_CommonErrorResponse p_c = p_pkt.content as CG_CommonErrorResponse;
 
                     if (p_c != null)
                     {

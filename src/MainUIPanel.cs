@@ -211,8 +211,7 @@ public class MainUIPanel : UIBase {
     /// </summary>
     PACKET_HANDLE_STAT handlerPacket(Packet p_pkt) {
         if (p_pkt.packageID == opcodes.Opcodes.CG_CommonResponse_CSRT) {
-            gateproto.CG_CommonResponse pkt_content = new gateproto.CG_CommonResponse();
-            pkt_content = p_pkt.content as gateproto.CG_CommonResponse;
+            gateproto.CG_CommonResponse pkt_content = p_pkt.content as gateproto.CG_CommonResponse;
             if (pkt_content != null) {
                 // EnterGame is the server's answer to RequestEnterGame from Start. Mail is queried
                 // only after it arrives, and the nickname is shown only from then on.
@@ -259,8 +258,7 @@ public class MainUIPanel : UIBase {
         }
 
         if (p_pkt.packageID == opcodes.Opcodes.CG_CommonErrorResponse_CSRT) {
-            gateproto.CG_CommonErrorResponse pkt_content = new gateproto.CG_CommonErrorResponse();
-            pkt_content = p_pkt.content as gateproto.CG_CommonErrorResponse;
+            gateproto.CG_CommonErrorResponse pkt_content = p_pkt.content as gateproto.CG_CommonErrorResponse;
             if (pkt_content != null) {
                 // Only the two not-enough-gold codes get a message. Any other error code still
                 // opens the dialog with just the buy-coins prompt text.

@@ -183,10 +183,10 @@ public class RoleData
         if (mailLocalDataList == null||mailLocalDataList.Count <= 0) {
             mailLocalDataList = new List<MailLoackDataInfo>();
            for(int i = 0; i < mailList.Count; i++) {
-               MailLoackDataInfo ifo = new MailLoackDataInfo();
-               ifo.mailId = mailList[i].mailId;
-               ifo.readflag = 0;
-               this.mailLocalDataList.Add(ifo);
+               MailLoackDataInfo info = new MailLoackDataInfo();
+               info.mailId = mailList[i].mailId;
+               info.readflag = 0;
+               this.mailLocalDataList.Add(info);
            }
         }
         
@@ -203,10 +203,10 @@ public class RoleData
             }
 
             if (addCount == mailLocalDataList.Count) {
-                MailLoackDataInfo ifo = new MailLoackDataInfo();
-                ifo.mailId = mailList[i].mailId;
-                ifo.readflag = 0;
-                mailLocalDataList.Add(ifo);
+                MailLoackDataInfo info = new MailLoackDataInfo();
+                info.mailId = mailList[i].mailId;
+                info.readflag = 0;
+                mailLocalDataList.Add(info);
             } 
         }
 

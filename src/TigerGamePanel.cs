@@ -809,11 +809,11 @@ public class TigerGamePanel : UIBase {
         // Doubling is offered only in normal rooms. High rooms just show a tip.
         if (TigerGameLogic.enterRoomType == (int)EnterRoomType.HIGH)
         {
-            TipInfo tip1 = new TipInfo();
-            tip1.packType = 0;
-            tip1.errorCode = 0;
-            tip1.str= MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1010");
-            MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tip1);
+            TipInfo tipInfo = new TipInfo();
+            tipInfo.packType = 0;
+            tipInfo.errorCode = 0;
+            tipInfo.str= MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1010");
+            MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tipInfo);
             return;
         }
         ResetDoubleTip();
@@ -1069,8 +1069,7 @@ public class TigerGamePanel : UIBase {
 	{
 		if(p_pkt.packageID == opcodes.Opcodes.CG_CommonResponse_CSRT)
         {
-            gateproto.CG_CommonResponse response = new gateproto.CG_CommonResponse();
-            response = (p_pkt.content as gateproto.CG_CommonResponse);
+            gateproto.CG_CommonResponse response = p_pkt.content as gateproto.CG_CommonResponse;
             if (response != null)
             {
                 if (response.packetType == (int)opcodes.Opcodes.CG_JackPotLuckyDraw_CSQ)
@@ -1113,23 +1112,22 @@ public class TigerGamePanel : UIBase {
         }
         else if (p_pkt.packageID == opcodes.Opcodes.CG_CommonErrorResponse_CSRT)
         {
-            gateproto.CG_CommonErrorResponse response = new gateproto.CG_CommonErrorResponse();
-            response = (p_pkt.content as gateproto.CG_CommonErrorResponse);
+            gateproto.CG_CommonErrorResponse response = p_pkt.content as gateproto.CG_CommonErrorResponse;
             if (response != null)
             {
                 if (response.packetType == (int)opcodes.Opcodes.CG_JackPotLuckyDraw_CSQ)
                 {
-                    TipInfo tip1 = new TipInfo();
-                    tip1.errorCode = 0;
-                    tip1.str = MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1007");
-                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tip1);
+                    TipInfo tipInfo = new TipInfo();
+                    tipInfo.errorCode = 0;
+                    tipInfo.str = MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1007");
+                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tipInfo);
                 }
                 else if (response.packetType == (int)opcodes.Opcodes.CG_LeaveRoom_CSQ)
                 {
-                    TipInfo tip1 = new TipInfo();
-                    tip1.packType = response.packetType;
-                    tip1.errorCode = response.errorCode;
-                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tip1);
+                    TipInfo tipInfo = new TipInfo();
+                    tipInfo.packType = response.packetType;
+                    tipInfo.errorCode = response.errorCode;
+                    MonoSingleton<ScrollTipBarMananger>.instance.Enqueue(tipInfo);
                 }
             }
             return PACKET_HANDLE_STAT.PACKET_HANDLED;

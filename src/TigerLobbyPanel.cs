@@ -41,11 +41,10 @@ public class TigerLobbyPanel: UIBase {
 		// Every common response or error is reported handled, whatever its packetType. Only the
 		// reply to the sit-down request acts on it.
 		if (p_pkt.packageID == Opcodes.CG_CommonResponse_CSRT) {
-			gateproto.CG_CommonResponse sp1 = new gateproto.CG_CommonResponse();		
-			sp1 = (p_pkt.content as gateproto.CG_CommonResponse);
+			gateproto.CG_CommonResponse rsp = p_pkt.content as gateproto.CG_CommonResponse;
 
-			if (sp1 != null) {
-				if(sp1.packetType == (int)Opcodes.CG_TigerSitDown_CSQ)
+			if (rsp != null) {
+				if(rsp.packetType == (int)Opcodes.CG_TigerSitDown_CSQ)
 				{
 					// Success for the sit-down opens the game panel; the error path only logs.
 					UIManager.instance.PushPane(typeof(TigerGamePanel), false);
@@ -55,10 +54,9 @@ public class TigerLobbyPanel: UIBase {
 		} 
 		else if (p_pkt.packageID == Opcodes.CG_CommonErrorResponse_CSRT) {
 
-			gateproto.CG_CommonErrorResponse sp1 = new gateproto.CG_CommonErrorResponse();		
-			sp1 = (p_pkt.content as gateproto.CG_CommonErrorResponse);	
-			if (sp1 != null) {
-				if(sp1.packetType == (int)Opcodes.CG_TigerSitDown_CSQ)
+			gateproto.CG_CommonErrorResponse rsp = p_pkt.content as gateproto.CG_CommonErrorResponse;
+			if (rsp != null) {
+				if(rsp.packetType == (int)Opcodes.CG_TigerSitDown_CSQ)
 				{								 
 					Debug.Log("tiger sit down error");
 				}

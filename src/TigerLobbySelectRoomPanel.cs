@@ -63,33 +63,31 @@ public class TigerLobbySelectRoomPanel: UIBase {
 	}
 	private PACKET_HANDLE_STAT handlerPacket(Packet p_pkt){
 		if (p_pkt.packageID == Opcodes.CG_CommonResponse_CSRT) {
-			gateproto.CG_CommonResponse sp1 = new gateproto.CG_CommonResponse();		
-			sp1 = (p_pkt.content as gateproto.CG_CommonResponse);
+			gateproto.CG_CommonResponse rsp = p_pkt.content as gateproto.CG_CommonResponse;
 
-			if (sp1 != null) {
+			if (rsp != null) {
 				// Success for EnterTigeRoom stores param1 as the remaining free spins before the game
 				// panel opens, so the panel can read it.
-				if(sp1.packetType == ResPacketType.EnterTigeRoom)
+				if(rsp.packetType == ResPacketType.EnterTigeRoom)
 				{
-					TigerGameLogic.LeftFreeSpinCount = sp1.param1;
+					TigerGameLogic.LeftFreeSpinCount = rsp.param1;
 					UIManager.instance.PushPane(typeof(TigerGamePanel), false);
 				}
 			}
 			return PACKET_HANDLE_STAT.PACKET_HANDLED;  
 		} 
 		else if (p_pkt.packageID == Opcodes.CG_CommonErrorResponse_CSRT) {
-			gateproto.CG_CommonErrorResponse sp1 = new gateproto.CG_CommonErrorResponse();		
-			sp1 = (p_pkt.content as gateproto.CG_CommonErrorResponse);
+			gateproto.CG_CommonErrorResponse rsp = p_pkt.content as gateproto.CG_CommonErrorResponse;
 		
-			if (sp1 != null) {
+			if (rsp != null) {
 				// An EnterTigeRoom failure is queued on the scrolling tip bar with its error code and
 				// param1.
-				if(sp1.packetType == ResPacketType.EnterTigeRoom)
+				if(rsp.packetType == ResPacketType.EnterTigeRoom)
 				{
 					TipInfo eTipInfo = new TipInfo();
-					eTipInfo.packType = sp1.packetType;
-					eTipInfo.errorCode = sp1.errorCode;
-					eTipInfo.param1 = sp1.param1;
+					eTipInfo.packType = rsp.packetType;
+					eTipInfo.errorCode = rsp.errorCode;
+					eTipInfo.param1 = rsp.param1;
 					ScrollTipBarMananger.instance.Enqueue(eTipInfo);
 				}
 			}			
