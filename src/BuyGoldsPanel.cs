@@ -71,7 +71,7 @@ public class BuyGoldsPanel : UIDialog {
         curSelectItemVo = p_param as BuyItemInfo;
         if(curSelectItemVo != null) {
             SetAllSelectedFalse();
-            SetItemelectedFalse(curSelectItemVo);
+            SetItemSelected(curSelectItemVo);
         }
         
     }
@@ -82,7 +82,7 @@ public class BuyGoldsPanel : UIDialog {
         }
     }
 
-    private void SetItemelectedFalse(BuyItemInfo vo) {
+    private void SetItemSelected(BuyItemInfo vo) {
         for(int i = 0; i < itemListBar.Count; i++) {
             if(itemListBar[i].datavo == vo) {
                 itemListBar[i].SetState(true);

@@ -11,10 +11,10 @@ public class EffectManager : MonoSingleton<EffectManager> {
 		GoldsFlyMainUI target = UIManager.instance.PushPane(typeof(GoldsFlyMainUI), false) as GoldsFlyMainUI;
 
 		target.StartFly(p_StartPos,p_EndPos);
-		StartCoroutine(DestoryDelay1(1.2f));
+		StartCoroutine(PopGoldsFlyMainUIDelay(1.2f));
 
 	}
-	IEnumerator DestoryDelay1(float delay)
+	IEnumerator PopGoldsFlyMainUIDelay(float delay)
 	{
 		
 		yield return new WaitForSeconds(delay); 
@@ -83,10 +83,10 @@ public class EffectManager : MonoSingleton<EffectManager> {
 			delay = 2.4f;
 		}
 
-		StartCoroutine(DestoryDelay(delay));
+		StartCoroutine(PopGoldsFlyDelay(delay));
 
 	}
-	IEnumerator DestoryDelay(float delay)
+	IEnumerator PopGoldsFlyDelay(float delay)
 	{
 		
 		yield return new WaitForSeconds(delay); 

@@ -41,7 +41,7 @@ public class JackPotBonusPanel : UIDialog {
         {
             // Columns further left stop later. With 8 columns, column 0 waits 8.5 s and column 7
             // waits 1.5 s.
-            numSlotScrolls[i].StartPin(nums[i], OnScrollFinish, cooldown * nums.Count - i + stopdelay);
+            numSlotScrolls[i].StartSpin(nums[i], OnScrollFinish, cooldown * nums.Count - i + stopdelay);
         }
         StartCoroutine(playCoinSound());
         StartCoroutine(DestoryDelay());

@@ -114,12 +114,12 @@ public class MailPanel : UIDialog
         if (p_msgvo != null)
         {
             SetAllSelectedFalse();
-            SetItemSelectedFalse(p_msgvo);
+            SetItemSelected(p_msgvo);
             ShowMailContent(p_msgvo);
         }
     }
 
-    void SetItemSelectedFalse(S_SyncMailInfo mailInfo)
+    void SetItemSelected(S_SyncMailInfo mailInfo)
     {
         for (int i = 0; i < gridContainer.transform.childCount; i++)
         {

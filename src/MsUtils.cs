@@ -141,13 +141,13 @@ public class MsUtils
         // Widgets are placed side by side with their combined width centred on x = 0. This assumes
         // centre pivots. Example: widths 100 and 60 give x = -30 and x = 50, covering -80..80.
         // Integer halving drops half units for odd widths.
-        int time = -w / 2;
+        int left = -w / 2;
         for (int i = 0; i < l; i++)
         {
             Vector3 p = widgetList[i].transform.localPosition;
-            p.x = (widgetList[i].width / 2) + time;
+            p.x = (widgetList[i].width / 2) + left;
             widgetList[i].transform.localPosition = p;
-            time += widgetList[i].width;
+            left += widgetList[i].width;
         }
     }
 

@@ -22,7 +22,7 @@ public class NumColScroll : MonoBehaviour {
 
     public TweenPosition tweenPosition;
 
-    private MsFunc srollfinishCallPack;
+    private MsFunc scrollFinishCallBack;
 
     // Use this for initialization
     void Start() {
@@ -30,21 +30,21 @@ public class NumColScroll : MonoBehaviour {
     }
 
     void OnDestroy() {
-        srollfinishCallPack = null;
+        scrollFinishCallBack = null;
     }
 
     /// <summary>
     /// Ticks every 0.1 s after the delay. At tick 10 the middle element gets the target digit, and
     /// at tick 20 the scroll stops, so the spin lasts about 2 s plus the delay.
     /// </summary>
-    public void StartPin(int p_num, MsFunc p_srollfinishCallPack, float delay) {
-        srollfinishCallPack = p_srollfinishCallPack;
+    public void StartSpin(int p_num, MsFunc p_scrollFinishCallBack, float delay) {
+        scrollFinishCallBack = p_scrollFinishCallBack;
         num = p_num;
         circleCount = 0;
-        InvokeRepeating("StartSroll", delay, speed);
+        InvokeRepeating("StartScroll", delay, speed);
     }
 
-    private void StartSroll() {
+    private void StartScroll() {
         // Each tick moves the panel down 100 units, which appears to be one element's height.
         // yindex is not reset, so later spins continue from the current offset.
         yindex += 100;
@@ -57,8 +57,8 @@ public class NumColScroll : MonoBehaviour {
         }
 
         if (circleCount == 20) {
-            CancelInvoke("StartSroll");
-            StartCoroutine(delayShin());
+            CancelInvoke("StartScroll");
+            StartCoroutine(DelayFinish());
         }
         else {
             SpringPanel.Begin(panelGo, new Vector3(0, -yindex, 0), 8f);
@@ -69,15 +69,15 @@ public class NumColScroll : MonoBehaviour {
     /// The finish callback runs 0.3 s after the last tick, after the optional settle tween has been
     /// started.
     /// </summary>
-    private IEnumerator delayShin() {
+    private IEnumerator DelayFinish() {
         yield return new WaitForSeconds(0.3f);
         if (tweenPosition != null) {
             tweenPosition.tweenFactor = 0f;
             tweenPosition.PlayForward();
         }
         
-        if (srollfinishCallPack != null) {
-            srollfinishCallPack.Invoke();
+        if (scrollFinishCallBack != null) {
+            scrollFinishCallBack.Invoke();
         }
     }
 

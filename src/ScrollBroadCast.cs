@@ -53,67 +53,67 @@ public class ScrollBroadCast : UIDialog {
                     // Player names are cut to 15 characters with no ellipsis. For Id 1 the name is
                     // param1, while the other types take it from param2.
                     int limitNum = 15;
-                    string playerName1 = tmpInfo.param1;
-                    if (playerName1.Length > limitNum) {
-                        playerName1 = playerName1.Substring(0, limitNum);
+                    string playerName = tmpInfo.param1;
+                    if (playerName.Length > limitNum) {
+                        playerName = playerName.Substring(0, limitNum);
                     }
 
-                    txtContent.text = ConfigDataManager.instance.GetLanguageStrById("ui_scroll_" + tmpInfo.Id).Replace("{0}", playerName1);
+                    txtContent.text = ConfigDataManager.instance.GetLanguageStrById("ui_scroll_" + tmpInfo.Id).Replace("{0}", playerName);
                     txtContent.text = txtContent.text.Replace("{1}", "[" + ConfigDataManager.instance.GetLanguageStrById("ui_title_" + tmpInfo.param2) + "]");
                 } else if (tmpInfo.Id == 2) {
                     int limitNum = 15;
-                    string playerName2 = tmpInfo.param2;
-                    if (playerName2.Length > limitNum) {
-                        playerName2 = playerName2.Substring(0, limitNum);
+                    string playerName = tmpInfo.param2;
+                    if (playerName.Length > limitNum) {
+                        playerName = playerName.Substring(0, limitNum);
                     }
 
                     txtContent.text = ConfigDataManager.instance.GetLanguageStrById("ui_scroll_" + tmpInfo.Id).Replace("{0}", "[" + ConfigDataManager.instance.GetLanguageStrById("ui_title_" + tmpInfo.param1) + "]");
-                    txtContent.text = txtContent.text.Replace("{1}", playerName2);
+                    txtContent.text = txtContent.text.Replace("{1}", playerName);
                     txtContent.text = txtContent.text.Replace("{2}", tmpInfo.param3);
                 } else if (tmpInfo.Id == 3) {
                     int limitNum = 15;
-                    string playerName3 = tmpInfo.param2;
-                    if (playerName3.Length > limitNum) {
-                        playerName3 = playerName3.Substring(0, limitNum);
+                    string playerName = tmpInfo.param2;
+                    if (playerName.Length > limitNum) {
+                        playerName = playerName.Substring(0, limitNum);
                     }
 
                     txtContent.text = ConfigDataManager.instance.GetLanguageStrById("ui_scroll_" + tmpInfo.Id).Replace("{0}", "[" + ConfigDataManager.instance.GetLanguageStrById("ui_title_" + tmpInfo.param1) + "]");
-                    txtContent.text = txtContent.text.Replace("{1}", playerName3);
+                    txtContent.text = txtContent.text.Replace("{1}", playerName);
                     txtContent.text = txtContent.text.Replace("{2}", tmpInfo.param3);
                 } else if (tmpInfo.Id == 4) {
                     int limitNum = 15;
-                    string playerName4 = tmpInfo.param2;
-                    if (playerName4.Length > limitNum) {
-                        playerName4 = playerName4.Substring(0, limitNum);
+                    string playerName = tmpInfo.param2;
+                    if (playerName.Length > limitNum) {
+                        playerName = playerName.Substring(0, limitNum);
                     }
 
                     txtContent.text = ConfigDataManager.instance.GetLanguageStrById("ui_scroll_" + tmpInfo.Id).Replace("{0}", "[" + ConfigDataManager.instance.GetLanguageStrById("ui_title_" + tmpInfo.param1) + "]");
-                    txtContent.text = txtContent.text.Replace("{1}", playerName4);
+                    txtContent.text = txtContent.text.Replace("{1}", playerName);
                     // param3 is an exchange item id that is looked up by number. A non-numeric
                     // value or an unknown id throws and is caught below.
                     txtContent.text = txtContent.text.Replace("{2}", SeverConfig.GetExchangeItemById(int.Parse(tmpInfo.param3)).name);
                 } else if (tmpInfo.Id == 6) {  //消息公告1类型为 id6
                     int limitNum = 15;
-                    string playerName4 = tmpInfo.param2;
-                    if (playerName4.Length > limitNum) {
-                        playerName4 = playerName4.Substring(0, limitNum);
+                    string playerName = tmpInfo.param2;
+                    if (playerName.Length > limitNum) {
+                        playerName = playerName.Substring(0, limitNum);
                     }
 
                     txtContent.text = ConfigDataManager.instance.GetLanguageStrById("ui_scroll_" + tmpInfo.Id).Replace("{0}", "[" + ConfigDataManager.instance.GetLanguageStrById("ui_title_" + tmpInfo.param1) + "]");
-                    txtContent.text = txtContent.text.Replace("{1}", playerName4);
+                    txtContent.text = txtContent.text.Replace("{1}", playerName);
                     txtContent.text = txtContent.text.Replace("{2}", tmpInfo.param3);
                 }
             } catch (Exception) { 
             }
             
-            TweenPosition tmpTweenPso = txtContent.gameObject.GetComponent<TweenPosition>();
-            tmpTweenPso.tweenFactor = 0f;
-            tmpTweenPso.PlayForward();
+            TweenPosition posTween = txtContent.gameObject.GetComponent<TweenPosition>();
+            posTween.tweenFactor = 0f;
+            posTween.PlayForward();
 
             if (this.gameObject.activeSelf) {
                 // The container hides 0.5 s after the scroll tween ends. A coroutine cannot start
                 // on an inactive object, so this step is skipped then.
-                StartCoroutine(HideDelay(tmpTweenPso.duration + 0.5f));
+                StartCoroutine(HideDelay(posTween.duration + 0.5f));
             }
         }
         

@@ -113,20 +113,20 @@ public class SysSetPanel : UIDialog {
         for (index = 0; index < headIconToggle.Length; index++)
         {
             // These handlers only play the click sound. Toggle state is read on Confirm.
-            UIEventListener.Get(headIconToggle[index].gameObject).onClick = OnClickToogl1;
+            UIEventListener.Get(headIconToggle[index].gameObject).onClick = OnClickHeadIconToggle;
         }
         for (index = 0; index < languageToggle.Length; index++)
         {
-            UIEventListener.Get(languageToggle[index].gameObject).onClick = OnClickToogl;
+            UIEventListener.Get(languageToggle[index].gameObject).onClick = OnClickLanguageToggle;
         }
     }
-    void OnClickToogl1(GameObject go)
+    void OnClickHeadIconToggle(GameObject go)
     {
         Debug.Log("click1");
         SoundKit.instance.PlayButtonClick();
     }
 
-    void OnClickToogl(GameObject go)
+    void OnClickLanguageToggle(GameObject go)
     {
         Debug.Log("click");
         SoundKit.instance.PlayButtonClick();

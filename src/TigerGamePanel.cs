@@ -287,9 +287,9 @@ public class TigerGamePanel : UIBase {
             {
                 OnClickCancelAuto(null);
             }
-            OkCanelPanel p1=MonoSingleton<UIManager>.instance.PushPane(typeof(OkCanelPanel), false) as OkCanelPanel;
+            OkCanelPanel panel=MonoSingleton<UIManager>.instance.PushPane(typeof(OkCanelPanel), false) as OkCanelPanel;
             string msg=MonoSingleton<ConfigDataManager>.instance.GetLanguageStrById("ui_1008");
-            p1.SetContent(msg,null,OnConfirmBuyGolds);
+            panel.SetContent(msg,null,OnConfirmBuyGolds);
             return;
         }
         // The checked bet is copied to the shared game state before the request, so other panels
@@ -336,11 +336,11 @@ public class TigerGamePanel : UIBase {
         ClearLine();
 		
         scrollfinishCount = 0;
-        tigerSlotScrolls[0].StartPin(TigerGameLogic.slotInfoCol1, OnScrollFinish);
-        tigerSlotScrolls[1].StartPin(TigerGameLogic.slotInfoCol2, OnScrollFinish);
-        tigerSlotScrolls[2].StartPin(TigerGameLogic.slotInfoCol3, OnScrollFinish);
-        tigerSlotScrolls[3].StartPin(TigerGameLogic.slotInfoCol4, OnScrollFinish);
-        tigerSlotScrolls[4].StartPin(TigerGameLogic.slotInfoCol5, OnScrollFinish);
+        tigerSlotScrolls[0].StartSpin(TigerGameLogic.slotInfoCol1, OnScrollFinish);
+        tigerSlotScrolls[1].StartSpin(TigerGameLogic.slotInfoCol2, OnScrollFinish);
+        tigerSlotScrolls[2].StartSpin(TigerGameLogic.slotInfoCol3, OnScrollFinish);
+        tigerSlotScrolls[3].StartSpin(TigerGameLogic.slotInfoCol4, OnScrollFinish);
+        tigerSlotScrolls[4].StartSpin(TigerGameLogic.slotInfoCol5, OnScrollFinish);
 	}
 
     private void OnScrollFinish()
@@ -577,18 +577,18 @@ public class TigerGamePanel : UIBase {
 		}
         // The start button stays locked for 0.6 s per winning line, with limits. No lines gives
         // 1.0 s, one line 0.6 s, two lines 1.2 s, and three or more 1.3 s.
-        float tempflod = (float)TigerGameLogic.spinresultlines.Count * 0.6f;
-        if (tempflod < 0.6f)
+        float unlockDelay = (float)TigerGameLogic.spinresultlines.Count * 0.6f;
+        if (unlockDelay < 0.6f)
         {
-            tempflod = 1.0f;
+            unlockDelay = 1.0f;
         }
-        if (tempflod > 1.5f)
+        if (unlockDelay > 1.5f)
         {
-            tempflod = 1.3f;
+            unlockDelay = 1.3f;
         }
         // This coroutine is the only place that unlocks the start button after a spin. It also
         // counts down the auto-spins.
-        StartCoroutine(EnbableBtnStartDelay(tempflod));
+        StartCoroutine(EnbableBtnStartDelay(unlockDelay));
 	}
 
     /// <summary>
@@ -620,33 +620,33 @@ public class TigerGamePanel : UIBase {
     IEnumerator CreateLineDelay(float delay,string lineId)
     {
         yield return new WaitForSeconds(delay);
-        ConfigData.tigerline lineconfg = MonoSingleton<ConfigDataManager>.instance.GetTigerLineconfigById(lineId);
-        if (lineconfg != null)
+        ConfigData.tigerline lineConfig = MonoSingleton<ConfigDataManager>.instance.GetTigerLineconfigById(lineId);
+        if (lineConfig != null)
         {
             int index = 0;
             List<Vector3> points = new List<Vector3>();
             int tempcol = 0;
             int temprow = 0;
-            tempcol = int.Parse(lineconfg.line1.Split('_')[0]);
-            temprow = int.Parse(lineconfg.line1.Split('_')[1]);
+            tempcol = int.Parse(lineConfig.line1.Split('_')[0]);
+            temprow = int.Parse(lineConfig.line1.Split('_')[1]);
             // Connect points are stored column by column, three rows per column, with 1-based
             // "col_row" ids. For example, "3_2" gives (3-1)*3+(2-1) = 7.
             index = (tempcol-1) * 3 + (temprow-1);
             points.Add(slotLineConnectPoints[index].localPosition);
-            tempcol = int.Parse(lineconfg.line2.Split('_')[0]);
-            temprow = int.Parse(lineconfg.line2.Split('_')[1]);
+            tempcol = int.Parse(lineConfig.line2.Split('_')[0]);
+            temprow = int.Parse(lineConfig.line2.Split('_')[1]);
             index = (tempcol - 1) * 3 + (temprow - 1);
             points.Add(slotLineConnectPoints[index].localPosition);
-            tempcol = int.Parse(lineconfg.line3.Split('_')[0]);
-            temprow = int.Parse(lineconfg.line3.Split('_')[1]);
+            tempcol = int.Parse(lineConfig.line3.Split('_')[0]);
+            temprow = int.Parse(lineConfig.line3.Split('_')[1]);
             index = (tempcol - 1) * 3 + (temprow - 1);
             points.Add(slotLineConnectPoints[index].localPosition);
-            tempcol = int.Parse(lineconfg.line4.Split('_')[0]);
-            temprow = int.Parse(lineconfg.line4.Split('_')[1]);
+            tempcol = int.Parse(lineConfig.line4.Split('_')[0]);
+            temprow = int.Parse(lineConfig.line4.Split('_')[1]);
             index = (tempcol - 1) * 3 + (temprow - 1);
             points.Add(slotLineConnectPoints[index].localPosition);
-            tempcol = int.Parse(lineconfg.line5.Split('_')[0]);
-            temprow = int.Parse(lineconfg.line5.Split('_')[1]);
+            tempcol = int.Parse(lineConfig.line5.Split('_')[0]);
+            temprow = int.Parse(lineConfig.line5.Split('_')[1]);
             index = (tempcol - 1) * 3 + (temprow - 1);
             points.Add(slotLineConnectPoints[index].localPosition);
             // Five points make four segments. Each segment is its own LineRenderer object, kept in
@@ -658,29 +658,29 @@ public class TigerGamePanel : UIBase {
                 lineGo.transform.localScale = Vector3.one;
                 lineGo.transform.localPosition = Vector3.zero;
                 linegoList.Add(lineGo);
-                LineRenderer linrender = lineGo.GetComponent<LineRenderer>();
-                linrender.SetVertexCount(2);
+                LineRenderer lineRenderer = lineGo.GetComponent<LineRenderer>();
+                lineRenderer.SetVertexCount(2);
                 if (i == 0)
                 {
-                    linrender.SetPosition(0, points[0]);
-                    linrender.SetPosition(1, points[1]);
+                    lineRenderer.SetPosition(0, points[0]);
+                    lineRenderer.SetPosition(1, points[1]);
                 }
                 
                 if (i == 1)
                 {
-                    linrender.SetPosition(0, points[1]);
-                    linrender.SetPosition(1, points[2]);
+                    lineRenderer.SetPosition(0, points[1]);
+                    lineRenderer.SetPosition(1, points[2]);
                 }
 
                 if (i == 2)
                 {
-                    linrender.SetPosition(0, points[2]);
-                    linrender.SetPosition(1, points[3]);
+                    lineRenderer.SetPosition(0, points[2]);
+                    lineRenderer.SetPosition(1, points[3]);
                 } 
                 if (i == 3)
                 {
-                    linrender.SetPosition(0, points[3]);
-                    linrender.SetPosition(1, points[4]);
+                    lineRenderer.SetPosition(0, points[3]);
+                    lineRenderer.SetPosition(1, points[4]);
                 }
             }
         }
@@ -950,11 +950,11 @@ public class TigerGamePanel : UIBase {
         go.transform.parent = MonoSingleton<UIManager>.instance.GetRoot();
         go.transform.localPosition = Vector3.one;
         go.transform.localScale = Vector3.one;
-        Vector3 fromd = this.transform.InverseTransformPoint(SearchSlotPos(p_pos));
-        Vector3 tod = this.transform.InverseTransformPoint(picjackpot.transform.position);
+        Vector3 from = this.transform.InverseTransformPoint(SearchSlotPos(p_pos));
+        Vector3 to = this.transform.InverseTransformPoint(picjackpot.transform.position);
         go.GetComponent<TweenPosition>().tweenFactor = 0.0f;
-        go.GetComponent<TweenPosition>().from = fromd;
-        go.GetComponent<TweenPosition>().to = tod;
+        go.GetComponent<TweenPosition>().from = from;
+        go.GetComponent<TweenPosition>().to = to;
         go.GetComponent<TweenPosition>().PlayForward();
         // The bullet lives as long as its flight. The jackpot bar grows by one at the same moment,
         // so every lit cell adds one to JackPotCurCount.

@@ -18,7 +18,7 @@ public class TigerSlotColScroll : MonoBehaviour {
 	public int col;
 	int circleCount;
 	private List<gateproto.S_SyncSlotInfo> spinResult;
-	MsFunc srollfinishCallPack;
+	MsFunc scrollFinishCallBack;
 	float speed = 0.03f;
 
 	public TweenPosition tweenPosition;
@@ -36,22 +36,22 @@ public class TigerSlotColScroll : MonoBehaviour {
 
 	void OnDestroy()
 	{
-		CancelInvoke("StartSroll");
+		CancelInvoke("StartScroll");
 
-		srollfinishCallPack = null;
+		scrollFinishCallBack = null;
 	}
 
-	public void StartPin(List<gateproto.S_SyncSlotInfo> slotinfos,MsFunc p_srollfinishCallPack)
+	public void StartSpin(List<gateproto.S_SyncSlotInfo> slotinfos,MsFunc p_scrollFinishCallBack)
 	{
 		HasScatter = false;
-		srollfinishCallPack = p_srollfinishCallPack;
+		scrollFinishCallBack = p_scrollFinishCallBack;
 		spinResult = slotinfos;
 		circleCount = 0;
 		try
 		{
 		// The start is staggered by column: column 0 starts at once, column 3 after 1 second.
 		// After that it ticks every 0.03 seconds.
-		InvokeRepeating("StartSroll",col/3f,speed);
+		InvokeRepeating("StartScroll",col/3f,speed);
 		}
 		catch(System.Exception e)
 		{
@@ -61,7 +61,7 @@ public class TigerSlotColScroll : MonoBehaviour {
 
 
 
-	void StartSroll()
+	void StartScroll()
 	{
 		// yindex is never reset, so each spin continues downward from where the previous one
 		// ended.
@@ -93,8 +93,8 @@ public class TigerSlotColScroll : MonoBehaviour {
 		// seconds.
 		if(circleCount == 30)
 		{
-			CancelInvoke("StartSroll");
-			StartCoroutine(delayShin());
+			CancelInvoke("StartScroll");
+			StartCoroutine(DelayFinish());
 		}
 		else
 		{		
@@ -102,7 +102,7 @@ public class TigerSlotColScroll : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator delayShin()
+	private IEnumerator DelayFinish()
 	{
 		yield return new WaitForSeconds(0.3f);
 		if(tweenPosition != null)
@@ -111,9 +111,9 @@ public class TigerSlotColScroll : MonoBehaviour {
 			tweenPosition.PlayForward();
 		}
 		
-		if(srollfinishCallPack != null)
+		if(scrollFinishCallBack != null)
 		{
-			srollfinishCallPack();
+			scrollFinishCallBack();
 		}
 	}
 
