@@ -115,12 +115,12 @@ public class BuyGoldsPanel : UIDialog {
         foreach (XmlNode node in list) {
             XmlElement el = (XmlElement)node;
             vo = new BuyItemInfo();
-            vo.Id = (el.GetAttribute("id")).ToString();
-            vo.usd = (el.GetAttribute("usd")).ToString();
-            vo.golds = System.Convert.ToInt32((el.GetAttribute("golds")));
-            vo.IsDisCount = System.Convert.ToInt32((el.GetAttribute("IsDiscount")));
-            vo.discount = System.Convert.ToInt32((el.GetAttribute("DisCount")));
-            vo.IsGetVip = System.Convert.ToInt32((el.GetAttribute("IsGetVip")));
+            vo.Id = el.GetAttribute("id");
+            vo.usd = el.GetAttribute("usd");
+            vo.golds = System.Convert.ToInt32(el.GetAttribute("golds"));
+            vo.IsDisCount = System.Convert.ToInt32(el.GetAttribute("IsDiscount"));
+            vo.discount = System.Convert.ToInt32(el.GetAttribute("DisCount"));
+            vo.IsGetVip = System.Convert.ToInt32(el.GetAttribute("IsGetVip"));
             vo.freePer = System.Convert.ToInt32(el.GetAttribute("freeper"));
             vo.initgolds = System.Convert.ToInt32(el.GetAttribute("initgolds"));
             itemList.Add(vo);

@@ -58,24 +58,17 @@ public class ConfigDataManager : MonoSingleton<ConfigDataManager>
 	public ConfigData.monster GetMonsterById(string p_id)
 	{
 
-		ConfigData.monster pConf = null;
-		return pConf;
+		return null;
 	}
 
 	public tigerslotconfig GetTigerslotconfigById(string p_id)
 	{
-		tigerslotconfig pConf = null;
 		// Returns null when no slot config has that id, and callers check for null.
-		pConf = tigerslotconfigList.Find(p => p.slot_element_id == p_id);
-
-		return pConf;
+		return tigerslotconfigList.Find(p => p.slot_element_id == p_id);
 	}
 	public tigerline GetTigerLineconfigById(string p_id)
 	{
-		tigerline pConf = null;
-		pConf = tigerLineList.Find(p => p.lineid == p_id);
-		
-		return pConf;
+		return tigerLineList.Find(p => p.lineid == p_id);
 	}
 
 
@@ -83,8 +76,7 @@ public class ConfigDataManager : MonoSingleton<ConfigDataManager>
 	public string GetLanguageStrById(string p_id)
 	{
 		string str = string.Empty;
-		langauge lang = null;
-		lang = languageList.Find(p => p.id == p_id);
+		langauge lang = languageList.Find(p => p.id == p_id);
 		// An unset LanguageId reads as 0 and, like 1, uses lan1. Values 2–4 use lan2–lan4. Any
 		// other value returns an empty string.
 		if(PlayerPrefs.GetInt("LanguageId") ==0 ||PlayerPrefs.GetInt("LanguageId") ==1 )
@@ -109,9 +101,7 @@ public class ConfigDataManager : MonoSingleton<ConfigDataManager>
 	public ConfigData.Cards GetCardconfigById(string p_id)
 	{
 		
-		ConfigData.Cards pConf = null;
-		pConf = cardsList.Find(p => p.id == p_id);
-		return pConf;
+		return cardsList.Find(p => p.id == p_id);
 	}
 
 }

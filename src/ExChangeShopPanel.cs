@@ -63,14 +63,14 @@ public class ExChangeShopPanel : UIDialog {
         foreach (XmlNode node in list) {
             XmlElement el = (XmlElement)node;
             vo = new ExchangeItemInfo();
-             vo.Id = System.Convert.ToInt32((el.GetAttribute("id")));
-             vo.name = (el.GetAttribute("name")).ToString();
+             vo.Id = System.Convert.ToInt32(el.GetAttribute("id"));
+             vo.name = el.GetAttribute("name");
              vo.price = System.Convert.ToInt32(el.GetAttribute("price"));
-             vo.icon = (el.GetAttribute("icon")).ToString();
-             vo.msort = System.Convert.ToInt32((el.GetAttribute("msort")));
-             vo.golds = System.Convert.ToInt32((el.GetAttribute("golds")));
-             vo.filtercon = System.Convert.ToInt32((el.GetAttribute("filtercon")));           
-             vo.area = (el.GetAttribute("areaId")).ToString();
+             vo.icon = el.GetAttribute("icon");
+             vo.msort = System.Convert.ToInt32(el.GetAttribute("msort"));
+             vo.golds = System.Convert.ToInt32(el.GetAttribute("golds"));
+             vo.filtercon = System.Convert.ToInt32(el.GetAttribute("filtercon"));           
+             vo.area = el.GetAttribute("areaId");
              itemList.Add(vo);
         }
         ShowItem();

@@ -78,7 +78,7 @@ public class GoldsFly : UIDialog
         yield return new WaitForSeconds(delay);
         // Each copy is placed under this panel at scale one, so it keeps the panel's local
         // coordinates.
-        GameObject golds = (GameObject)GameObject.Instantiate(goldsList[0]);
+        GameObject golds = GameObject.Instantiate(goldsList[0]);
         golds.transform.parent = base.gameObject.transform;
         golds.transform.localPosition = p_Start;
         golds.transform.localScale = Vector3.one;

@@ -73,7 +73,7 @@ public class GoldsFlyMainUI : UIDialog
     {
 
         yield return new WaitForSeconds(delay);
-        GameObject golds = (GameObject)GameObject.Instantiate(goldsList[0]);
+        GameObject golds = GameObject.Instantiate(goldsList[0]);
         golds.transform.parent = base.gameObject.transform;
         golds.transform.localPosition = p_Start;
         golds.transform.localScale = Vector3.one;

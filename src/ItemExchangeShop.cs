@@ -46,7 +46,7 @@ public class ItemExchangeShop : MonoBehaviour {
     {
         SoundKit.instance.PlayButtonClick();
         // With too few diamonds, only an error dialog is shown and nothing is sent.
-        if ((long)RoleData.GetInstance().Diamond < itemData.price)
+        if (RoleData.GetInstance().Diamond < itemData.price)
         {
             OkCanelPanel pl = UIManager.instance.PushPane(typeof(OkCanelPanel)) as OkCanelPanel;
             pl.SetContent(ConfigDataManager.instance.GetLanguageStrById("errcode_1002"), null, null);

@@ -353,10 +353,10 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    serverSIp = (child2 as XmlElement).GetAttribute("serverIp").ToString();
-                    serverPort = (child2 as XmlElement).GetAttribute("port").ToString();
-                    SeverConfig.ServerOpenFlag = (child2 as XmlElement).GetAttribute("ServerOpenFlag").ToString();
-                    SeverConfig.ServerOpenDes = (child2 as XmlElement).GetAttribute("ServerOpenDes").ToString();
+                    serverSIp = (child2 as XmlElement).GetAttribute("serverIp");
+                    serverPort = (child2 as XmlElement).GetAttribute("port");
+                    SeverConfig.ServerOpenFlag = (child2 as XmlElement).GetAttribute("ServerOpenFlag");
+                    SeverConfig.ServerOpenDes = (child2 as XmlElement).GetAttribute("ServerOpenDes");
                 }
             }
             else if (xe.Name == "ExchangeConfig")
@@ -364,7 +364,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.UrlExchangeShop = (child2 as XmlElement).GetAttribute("url").ToString();
+                    SeverConfig.UrlExchangeShop = (child2 as XmlElement).GetAttribute("url");
                 }
             }
             else if (xe.Name == "SlotOddsConfig")
@@ -372,7 +372,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.UrlslotOdds = (child2 as XmlElement).GetAttribute("url").ToString();
+                    SeverConfig.UrlslotOdds = (child2 as XmlElement).GetAttribute("url");
                 }
             }
             else if (xe.Name == "NotesConfig")
@@ -380,7 +380,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.UrlNotes = (child2 as XmlElement).GetAttribute("url").ToString();
+                    SeverConfig.UrlNotes = (child2 as XmlElement).GetAttribute("url");
                 }
             }
 
@@ -389,7 +389,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.SharedFreeCountPerDay = (child2 as XmlElement).GetAttribute("count").ToString();
+                    SeverConfig.SharedFreeCountPerDay = (child2 as XmlElement).GetAttribute("count");
                 }
             }
             else if (xe.Name == "BuyGolds")
@@ -397,7 +397,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.UrlBuyGolds = (child2 as XmlElement).GetAttribute("url").ToString();
+                    SeverConfig.UrlBuyGolds = (child2 as XmlElement).GetAttribute("url");
                 }
             }
 
@@ -406,7 +406,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.UrlSlotDiamondOddsConfig = (child2 as XmlElement).GetAttribute("url").ToString();
+                    SeverConfig.UrlSlotDiamondOddsConfig = (child2 as XmlElement).GetAttribute("url");
                 }
             }
             else if (xe.Name == "ConfigGame")
@@ -414,16 +414,16 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.highRoomMaxBetCount = (child2 as XmlElement).GetAttribute("highMaxBet").ToString();
-                    SeverConfig.normalRoomMaxBetCount = (child2 as XmlElement).GetAttribute("normalMaxBet").ToString();
-                    SeverConfig.JackBonusMaxCount = (child2 as XmlElement).GetAttribute("jackBonusMaxCount").ToString();
-                    SeverConfig.FaceBookReview = (child2 as XmlElement).GetAttribute("FaceBookReview").ToString();
-                    SeverConfig.AppleReview = (child2 as XmlElement).GetAttribute("AppleReview").ToString();
-                    SeverConfig.FBShareMaxCount = (child2 as XmlElement).GetAttribute("FBShareMaxCount").ToString();
-                    SeverConfig.FreeGoldsCount = (child2 as XmlElement).GetAttribute("FreeGoldsCount").ToString();
-                    SeverConfig.normalRoomMinBetCount = (child2 as XmlElement).GetAttribute("normalMinBet").ToString();
-                    SeverConfig.highRoomMinBetCount = (child2 as XmlElement).GetAttribute("highMinBet").ToString();
-                    SeverConfig.diamondRatio = (child2 as XmlElement).GetAttribute("diamondRatio").ToString();
+                    SeverConfig.highRoomMaxBetCount = (child2 as XmlElement).GetAttribute("highMaxBet");
+                    SeverConfig.normalRoomMaxBetCount = (child2 as XmlElement).GetAttribute("normalMaxBet");
+                    SeverConfig.JackBonusMaxCount = (child2 as XmlElement).GetAttribute("jackBonusMaxCount");
+                    SeverConfig.FaceBookReview = (child2 as XmlElement).GetAttribute("FaceBookReview");
+                    SeverConfig.AppleReview = (child2 as XmlElement).GetAttribute("AppleReview");
+                    SeverConfig.FBShareMaxCount = (child2 as XmlElement).GetAttribute("FBShareMaxCount");
+                    SeverConfig.FreeGoldsCount = (child2 as XmlElement).GetAttribute("FreeGoldsCount");
+                    SeverConfig.normalRoomMinBetCount = (child2 as XmlElement).GetAttribute("normalMinBet");
+                    SeverConfig.highRoomMinBetCount = (child2 as XmlElement).GetAttribute("highMinBet");
+                    SeverConfig.diamondRatio = (child2 as XmlElement).GetAttribute("diamondRatio");
                 }
             }
 
@@ -434,9 +434,9 @@ public class LoginPanel : UIBase
                 foreach (XmlNode child2 in childlist)
                 {
                     FacebookShareItem item = new FacebookShareItem();
-                    item.title = (child2 as XmlElement).GetAttribute("title").ToString();
-                    item.picUrl = (child2 as XmlElement).GetAttribute("picUrl").ToString();
-                    item.appLink = (child2 as XmlElement).GetAttribute("AppLink").ToString();
+                    item.title = (child2 as XmlElement).GetAttribute("title");
+                    item.picUrl = (child2 as XmlElement).GetAttribute("picUrl");
+                    item.appLink = (child2 as XmlElement).GetAttribute("AppLink");
                     SeverConfig.listFacebookShareItem.Add(item);
                 }
             }
@@ -445,7 +445,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.ServiceMail = (child2 as XmlElement).GetAttribute("mail").ToString();
+                    SeverConfig.ServiceMail = (child2 as XmlElement).GetAttribute("mail");
                     Debug.Log("SeverConfig.ServiceMail" + SeverConfig.ServiceMail);
                 }
             }
@@ -455,7 +455,7 @@ public class LoginPanel : UIBase
                 XmlNodeList childlist = xe.ChildNodes;
                 foreach (XmlNode child2 in childlist)
                 {
-                    SeverConfig.LoginCheckUrl = (child2 as XmlElement).GetAttribute("url").ToString();
+                    SeverConfig.LoginCheckUrl = (child2 as XmlElement).GetAttribute("url");
                 }
             }
 
@@ -484,9 +484,9 @@ public class LoginPanel : UIBase
             item = new ExchangeItemInfo();
             item.Id = Convert.ToInt32(xe.GetAttribute("id"));
             Debug.Log("citem.Id" + item.Id);
-            item.name = xe.GetAttribute("name").ToString();
+            item.name = xe.GetAttribute("name");
             item.price = Convert.ToInt32(xe.GetAttribute("price"));
-            item.icon = xe.GetAttribute("icon").ToString();
+            item.icon = xe.GetAttribute("icon");
             item.msort = Convert.ToInt32(xe.GetAttribute("msort"));
             item.golds = Convert.ToInt32(xe.GetAttribute("golds"));
             item.filtercon = Convert.ToInt32(xe.GetAttribute("filtercon"));

@@ -67,7 +67,7 @@ public class MailPanel : UIDialog
     {
         for (int i = 0; i < RoleData.GetInstance().mailList.Count; i++)
         {
-            GameObject itemMail = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/ui/ItemMail") as GameObject);
+            GameObject itemMail = GameObject.Instantiate(Resources.Load("Prefabs/ui/ItemMail") as GameObject);
             itemMail.transform.parent = gridContainer.transform;
             itemMail.transform.localScale = Vector3.one;
             itemMail.transform.localPosition = Vector3.zero;

@@ -269,7 +269,7 @@ public class MainUIPanel : UIBase {
                         // "errcode_ER_NotEnoughGold". {0} is filled with the server's param1.
                         strMsg = ConfigDataManager.instance.GetLanguageStrById("errcode_" + pkt_content.errorCode.ToString()).Replace("{0}", pkt_content.param1);
                     } else if (pkt_content.errorCode == ErrorCode.ER_NotEnoughVipGold) {
-                        strMsg = ConfigDataManager.instance.GetLanguageStrById("errcode_" + pkt_content.errorCode.ToString().ToString()).Replace("{0}", pkt_content.param1);
+                        strMsg = ConfigDataManager.instance.GetLanguageStrById("errcode_" + pkt_content.errorCode.ToString()).Replace("{0}", pkt_content.param1);
                     }
 
                     OkCanelPanel panel = UIManager.instance.PushPane(typeof(OkCanelPanel), false) as OkCanelPanel;

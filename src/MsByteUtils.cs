@@ -13,7 +13,7 @@ public class MsByteUtils  {
 
     public static ushort readUShort(byte[] buff, int offset)
     {
-        return (ushort)((int)buff[offset] + ((int)buff[offset + 1] << 8));
+        return (ushort)(buff[offset] + (buff[offset + 1] << 8));
     }
 
     public static void writeUInt(byte[] buff, int startOffset, uint val)

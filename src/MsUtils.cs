@@ -35,19 +35,15 @@ public class MsUtils
 		 	return notInputText;
 		 }
 		
-		ArrayList list =  LoadFile(Application.persistentDataPath + "//" + "Resources","cannotinputtext.txt");  
-		notInputText = list;
+		notInputText = LoadFile(Application.persistentDataPath + "//" + "Resources","cannotinputtext.txt");
 		return notInputText;
 	}
     
     public static ArrayList LoadFile(string path,string name) 
     { 
         ArrayList w_arrlist = new ArrayList();  
-        string text = null;
-        UnityEngine.Object obj = null;
-		obj = Resources.Load("cannotinputtext");
-        // If the resource is missing, obj is null and txt.text throws.
-        TextAsset txt = (TextAsset)obj;
+        // If the resource is missing, txt is null and txt.text throws.
+        TextAsset txt = (TextAsset)Resources.Load("cannotinputtext");
         StringReader sr = new StringReader(txt.text);
         // The text has already been handed to the reader, so unloading the asset does not affect
         // the lines read below.
@@ -539,15 +535,12 @@ public class MsUtils
 
     public static string convert2Md5(string str)
     {
-        string str2md5 = str;
-        string res = string.Empty;
-        byte[] Instr = System.Text.Encoding.UTF8.GetBytes(str2md5);
+        byte[] Instr = System.Text.Encoding.UTF8.GetBytes(str);
         MD5 inMD5 = MD5.Create();
         byte[] outMD5 = inMD5.ComputeHash(Instr);
         // The 16-byte digest as Base64 is 24 characters. encodeMd5 gives the same digest as 32
         // uppercase hex characters.
-        res = Convert.ToBase64String(outMD5);
-        return res;
+        return Convert.ToBase64String(outMD5);
     }
 
     public static string encodeMd5(string str)
@@ -933,7 +926,6 @@ public class MyDateTime{
     public static int GetMonthDayByYear(int year, int month)
     {
         int day = 0;
-        int time = 0;
         switch (month)
         {
         case 1:

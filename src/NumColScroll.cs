@@ -51,7 +51,6 @@ public class NumColScroll : MonoBehaviour {
         circleCount++;
 
         if (circleCount == 10) {
-            string numStr = string.Empty;
             Debug.Log("num" + num);
             slotElement[1].GetComponent<UISprite>().spriteName = "atlas3_" + num.ToString();
         }
@@ -87,7 +86,6 @@ public class NumColScroll : MonoBehaviour {
     /// </summary>
     private void InitSlot() {
         int i = 0;
-        System.Collections.Generic.List<int> slot_list_old = new System.Collections.Generic.List<int>();
         System.Collections.Generic.List<int> slot_list_new = new System.Collections.Generic.List<int>();
         slot_list_new.Add(0);
         slot_list_new.Add(1);
@@ -99,7 +97,7 @@ public class NumColScroll : MonoBehaviour {
         slot_list_new.Add(7);
         slot_list_new.Add(8);
         slot_list_new.Add(9);
-        slot_list_old = MsUtils.GetRandomList<int>(slot_list_new);
+        System.Collections.Generic.List<int> slot_list_old = MsUtils.GetRandomList<int>(slot_list_new);
         slot_list_old = RandomSortList<int>(slot_list_old);
         for (i = 0; i < slot_list_old.Count; i++) {
             slotElement[i].GetComponent<UISprite>().spriteName = "atlas3_" + slot_list_old[i].ToString();

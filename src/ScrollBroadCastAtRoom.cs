@@ -27,7 +27,6 @@ public class ScrollBroadCastAtRoom : MonoBehaviour
     {
         if (scrollInfoQueue == null)
             scrollInfoQueue = new Queue<S_ScrollBroadcastInfo>();
-        var sortedRights = from S_ScrollBroadcastInfo in p_list orderby S_ScrollBroadcastInfo.MType select S_ScrollBroadcastInfo;
         for (int i = 0; i < p_list.Count; i++)
             scrollInfoQueue.Enqueue(p_list[i]);
     }

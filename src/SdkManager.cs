@@ -71,7 +71,7 @@ public class SdkManager : MonoSingleton<SdkManager>
 		{
 			// Only the text before the first '|' is passed on, with an empty token. For example,
 			// "abc|xyz" yields {"abc", ""}.
-			LoginCallBackHandler.Invoke(new string[] {p_params[0].Split('|')[0].ToString(),string.Empty});
+			LoginCallBackHandler.Invoke(new string[] {p_params[0].Split('|')[0],string.Empty});
 		}
     }
 

@@ -276,8 +276,7 @@ public class TigerGamePanel : UIBase {
         SoundKit.instance.playOneShot(Resources.Load("sound/btnspin") as AudioClip, 1.0f);
         ResetDoubleTip();
         bulleJackPotCount = 0;
-        int curCount = 100;
-        curCount = int.Parse(txtbetCount.text);
+        int curCount = int.Parse(txtbetCount.text);
         curBetCount = curCount;
         // Not enough gold ends auto mode first, so the repeating AutoSpin does not keep reopening
         // the purchase prompt.
@@ -373,7 +372,7 @@ public class TigerGamePanel : UIBase {
             {
                 // Normal rooms show the big-win effect when winnings reach five times the bet. For
                 // example, a bet of 100 and a win of 500 gives 5.0.
-                if (((float)TigerGameLogic.winGoldsCount / (float)curBetCount) >= 5.0f)
+                if (((float)TigerGameLogic.winGoldsCount / curBetCount) >= 5.0f)
                 {
                     isShowBigGoldEff = true;
                 }
@@ -383,7 +382,7 @@ public class TigerGamePanel : UIBase {
                 // High rooms pay in diamonds, so the win is first turned into gold with the
                 // server's diamond ratio. For example, 10 diamonds at a ratio of 50 on a bet of
                 // 100 gives 5.0.
-                if ((((float)TigerGameLogic.winDiamondCount * float.Parse(SeverConfig.diamondRatio)) / (float)curBetCount) >= 5.0f)
+                if (((TigerGameLogic.winDiamondCount * float.Parse(SeverConfig.diamondRatio)) / curBetCount) >= 5.0f)
                 {
                     isShowBigGoldEff = true;
                 }
@@ -577,7 +576,7 @@ public class TigerGamePanel : UIBase {
 		}
         // The start button stays locked for 0.6 s per winning line, with limits. No lines gives
         // 1.0 s, one line 0.6 s, two lines 1.2 s, and three or more 1.3 s.
-        float unlockDelay = (float)TigerGameLogic.spinresultlines.Count * 0.6f;
+        float unlockDelay = TigerGameLogic.spinresultlines.Count * 0.6f;
         if (unlockDelay < 0.6f)
         {
             unlockDelay = 1.0f;
@@ -653,7 +652,7 @@ public class TigerGamePanel : UIBase {
             // linegoList so ClearLine can destroy it.
             for (int i = 0; i <= 3; i++)
             {
-                lineGo = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/connectLine") as GameObject) as GameObject;
+                lineGo = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/connectLine") as GameObject);
                 lineGo.transform.parent = this.gameObject.transform;
                 lineGo.transform.localScale = Vector3.one;
                 lineGo.transform.localPosition = Vector3.zero;
@@ -946,7 +945,7 @@ public class TigerGamePanel : UIBase {
     IEnumerator CreateJackPotMoveBullteEffect(float p_delay, string p_pos)
     {
         yield return new WaitForSeconds(p_delay);
-        GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/ice_bullte") as GameObject) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/ice_bullte") as GameObject);
         go.transform.parent = MonoSingleton<UIManager>.instance.GetRoot();
         go.transform.localPosition = Vector3.one;
         go.transform.localScale = Vector3.one;
@@ -997,7 +996,7 @@ public class TigerGamePanel : UIBase {
     {
         // The bar fills against the configured maximum plus two, clamped to 0..1. For example,
         // with a maximum of 8 and a count of 5, the fill is 5/10 = 0.5.
-        float tempval = (float)TigerGameLogic.JackPotCurCount / (float)(int.Parse(SeverConfig.JackBonusMaxCount) + 2);
+        float tempval = (float)TigerGameLogic.JackPotCurCount / (int.Parse(SeverConfig.JackBonusMaxCount) + 2);
         if (tempval > 1.0f)
         {
             tempval = 1.0f;
@@ -1009,7 +1008,7 @@ public class TigerGamePanel : UIBase {
         jackBar.transform.localScale = new Vector3(tempval, 1.0f, 1.0f);
         // The bonus button appears only when the count reaches the full bar, that is, the maximum
         // plus two.
-        if ((float)TigerGameLogic.JackPotCurCount >= (float)(int.Parse(SeverConfig.JackBonusMaxCount) + 2))
+        if (TigerGameLogic.JackPotCurCount >= int.Parse(SeverConfig.JackBonusMaxCount) + 2)
         {
             SetBtnJackPot(true);
         }else{

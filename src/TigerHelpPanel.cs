@@ -95,7 +95,7 @@ public class TigerHelpPanel:UIDialog
 		{
 			XmlElement xe = (XmlElement)xn;
 			info = new SlotOddsInfo();
-			info.elementId = xe.GetAttribute("element_id").ToString();
+			info.elementId = xe.GetAttribute("element_id");
 			info.con2 = System.Convert.ToInt32(xe.GetAttribute("connect2"));
 			info.con3 = System.Convert.ToInt32(xe.GetAttribute("connect3"));
 			info.con4 = System.Convert.ToInt32(xe.GetAttribute("connect4"));

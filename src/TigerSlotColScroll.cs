@@ -121,8 +121,7 @@ public class TigerSlotColScroll : MonoBehaviour {
 	{
 		int i =0;
 
-		List<tigerslotconfig> tigerconf= new List<tigerslotconfig>();
-		tigerconf = MsUtils.GetRandomList<tigerslotconfig>(ConfigDataManager.instance.tigerslotconfigList);
+		List<tigerslotconfig> tigerconf = MsUtils.GetRandomList<tigerslotconfig>(ConfigDataManager.instance.tigerslotconfigList);
 		tigerconf = RandomSortList<tigerslotconfig>(tigerconf);
 		// slotElement needs at least as many entries as the config list, because both share the
 		// index.

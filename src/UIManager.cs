@@ -179,7 +179,7 @@ public class UIManager : MonoSingleton<UIManager>
     {
         if (showPane.Count > 0)
         {
-            UIBase pane = showPane[showPane.Count - 1] as UIBase;
+            UIBase pane = showPane[showPane.Count - 1];
             if (pane != null && pane.GetType() == type)
             {
                 return true;
@@ -233,7 +233,7 @@ public class UIManager : MonoSingleton<UIManager>
         if (entry != null && !(string.IsNullOrEmpty(entry.path))){
             var go = Resources.Load(entry.path) as GameObject;
             if (go !=null) {
-                go = Instantiate(go) as GameObject;
+                go = Instantiate(go);
                 // Naming the object after its type is what the top-of-stack check above relies on.
                 go.name = type.Name;
                 go.transform.parent = GetRoot();

@@ -444,7 +444,7 @@ public class network
                 pSendBuffer = null;
             }
             u32ReadWriteTimes++;
-			 Thread.Sleep(010);
+			 Thread.Sleep(10);
         }
         while (m_blExit == false);
 		UnityEngine.Debug.Log ("End run a thread");
